@@ -9,18 +9,8 @@ using cwUDTDEF;
 using DevComponents.DotNetBar;
 namespace cwUDTTree
 {
-    [Guid("7cbbe8d9-8f16-419a-8dc2-fcbdf9f6ffee")]
     public partial class ctlUDTTree : UserControl
     {
-        /// <summary>
-        /// With display mode 0, AddBoardNodes builds groups even when there are no boards. The
-        /// holes list supplies the exclusion lists used to number hole nodes.
-        /// </summary>
-        clsECADRevisions objRevisions;
-        byte lDisplayMode;
-        System.Windows.Forms.TreeView tvECAD;
-        clsHolesList objTreeViewHolesList;
-
         /// <summary>
         /// Builds the board groups under a revision node in a fixed order: shape, layers,
         /// non-plated holes, plated holes, traces, pads, vias, filled areas. Each group appears

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections;
 using cwUDTDEF;
-using cwLanguageEditor;
 
 
 namespace cwUDTTree

@@ -51,6 +51,24 @@ namespace cwUDTTree
         public event ctlUDTTree.ShowReportEventHandler ShowReport;
         public event ctlUDTTree.UpdateRefDesEventHandler UpdateRefDes;
 
+        public delegate void NodeChangedEventHandler(int rev, string type, int cptID, int instID);
+        public delegate void NodeSelectedEventHandler(bool fromTree);
+        public delegate void NodeSelectionChangedEventHandler();
+        public delegate void PropertiesEventHandler();
+        public delegate void ZoomSelectedEventHandler();
+        public delegate void ZoomExtentsEventHandler();
+        public delegate void BuildinCADEventHandler();
+        public delegate void DataChangeEventHandler(string type);
+        public delegate void DataMajorChangeEventHandler();
+        public delegate void AnimateEventHandler(int rev, string type, int cptID, int instID);
+        public delegate void ChangeAcceptedEventHandler(int rev);
+        public delegate void ChangeRejectedEventHandler(int rev);
+        public delegate void ChangeUndoneEventHandler(int rev);
+        public delegate void AssociateEventHandler(int cptID);
+        public delegate void DisassociateEventHandler(int cptID);
+        public delegate void ShowReportEventHandler(int rev);
+        public delegate void UpdateRefDesEventHandler();
+
         System.Windows.Forms.TreeNode m_lastNode;
         System.Windows.Forms.TreeNode m_firstNode;
         clsHolesList objTreeViewHolesList = new clsHolesList();
