@@ -845,6 +845,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.OUTLINE, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",CI,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].CompKeepIns, RevNo);
                     }
@@ -855,6 +856,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.ROUTEINCLUDE, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",RI,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].RouteKeepIns, RevNo);
                     }
@@ -865,6 +867,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.COMPKEEPOUT, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",CK,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].CompKeepOuts, RevNo);
                     }
@@ -875,6 +878,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.ROUTEKEEPOUT, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",RK,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].RouteKeepOuts, RevNo);
                     }
@@ -885,6 +889,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.ALLOWVIAUNDERNEATH, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",VK,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].ViaKeepOuts, RevNo);
                     }
@@ -895,6 +900,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.TRACEKEEPOUT, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",TK,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].TraceKeepOuts, RevNo);
                     }
@@ -905,6 +911,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.TESTPOINTKEEPOUT, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",PK,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].TestPKeepOuts, RevNo);
                     }
@@ -915,6 +922,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.SILKSCREENKEEPOUT, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",SK,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].SilkKeepOuts, RevNo);
                     }
@@ -925,6 +933,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.HOLEKEEPOUT, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",HK,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].HoleKeepOuts, RevNo);
                     }
@@ -935,6 +944,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.COMPONENTGROUP, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",CG,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].CompGroups, RevNo);
                     }
@@ -945,6 +955,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.SOLDERMASEKEEPOUT, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",SM,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].SoldermaskKeepOuts, RevNo);
                     }
@@ -955,6 +966,7 @@ namespace cwUDTTree
                     {
                         Node = new System.Windows.Forms.TreeNode();
                         RefreshKeepoutNode(objRevisionIn, clsBaseComponent.ComponentType.AUXOUTLINE, 0, Node, true);
+                        Node.Tag = RevNo.ToString() + ",OO,0,0";
                         ParentNode.Nodes.Add(Node);
                         AddKeepoutNodes(ref Node, ref objRevisionIn, ref objRevisionIn.objECAD.Boards[0].OtherOutlines, RevNo);
                     }
@@ -987,16 +999,16 @@ namespace cwUDTTree
         }
 
         /// <summary>
-        /// Returns true when the hole's name or its non-circular node name matches an entry's
-        /// CircuitWorksFeatureName, and stops at the first match.
+        /// Returns true when the hole's name or its non-circular node name matches the
+        /// CircuitWorksFeatureName of an entry whose include is false, and stops at the first match.
         /// </summary>
         private bool IsHoleExcluded(ref List<clsHolesInfo> HoleInfoList, ref string HoleName, ref string nonCircularNodeName)
         {
             bool retval = false;
             for (int item = 0; item < HoleInfoList.Count; item++)
             {
-                if (HoleName == HoleInfoList[item].CircuitWorksFeatureName ||
-                    nonCircularNodeName == HoleInfoList[item].CircuitWorksFeatureName &&
+                if ((HoleName == HoleInfoList[item].CircuitWorksFeatureName ||
+                    nonCircularNodeName == HoleInfoList[item].CircuitWorksFeatureName) &&
                     HoleInfoList[item].include == false)
                 {
                     retval = true;
