@@ -525,7 +525,7 @@ namespace cwUDTTree
                         case "CO": // component
                             if (!((NodesToRefresh == "CO" | String.IsNullOrEmpty(NodesToRefresh))))
                                 break;
-                            RefreshComponentNode(objCurrentRevision, detIndex, instanceIndex, child, RefreshNames, RefreshRefDes);
+                            RefreshComponentNode(objCurrentRevision, detIndex, nodeIndex, child, RefreshNames, RefreshRefDes);
                             break;
                         case "PH": // plated hole
                             if (!((NodesToRefresh == "PH" | String.IsNullOrEmpty(NodesToRefresh))))
