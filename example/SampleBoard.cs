@@ -4,9 +4,9 @@ namespace cwUDTTreeExample
 {
     /// <summary>
     /// A small board built in code, standing in for the data a CAD host reads from an ECAD file:
-    /// the latest data, and three revisions of it (the base, a proposed one with an added
-    /// component instance, a moved hole and a removed keepout, and one proposed by MCAD with a
-    /// moved component).
+    /// the latest data, and three revisions of it (the base; a proposed one with an added and a
+    /// moved component instance, a moved hole and a removed keepout; and one proposed by MCAD
+    /// with a moved component).
     /// </summary>
     public static class SampleBoard
     {
@@ -18,6 +18,7 @@ namespace cwUDTTreeExample
             clsBoard board = proposed.objECAD.Boards[0];
             clsInstance added = new clsInstance { RefDes = "R3", Changed = clsInstance.InstanceChanged.Added };
             board.Components[0].Instances = new[] { board.Components[0].Instances[0], board.Components[0].Instances[1], added };
+            board.Components[1].Instances[0].Changed = clsInstance.InstanceChanged.Moved;
             board.PlatedHoles[0].Instances[0].Changed = clsInstance.InstanceChanged.Moved;
             board.CompKeepOuts[1].Instances[0].Changed = clsInstance.InstanceChanged.Removed;
             proposed.EDMDChangedBy = "ECAD designer";
