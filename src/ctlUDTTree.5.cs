@@ -35,7 +35,8 @@ namespace cwUDTTree
                 {
                     // These two application types never offer build-in, so the item and its
                     // separator are hidden before any other rule runs.
-                    if (clsOptions.Instance.AppType == clsOptions.eAppType.cwXChange || clsOptions.Instance.AppType == clsOptions.eAppType.cwXCmp)
+                    bool buildinOffered = !(clsOptions.Instance.AppType == clsOptions.eAppType.cwXChange || clsOptions.Instance.AppType == clsOptions.eAppType.cwXCmp);
+                    if (!buildinOffered)
                     {
                         mnuBuildinCAD.Visible = false;
                         toolStripSeparator2.Visible = false;
@@ -168,8 +169,9 @@ namespace cwUDTTree
 
                     GetInfoFromTag(Convert.ToString(visibleTreeView.SelectedNode.Tag), ref Revision, ref lDataType, ref instIndex, ref parentCompIndex, ref extrusionIndex);
                     // Revision actions only make sense with more than one revision and with
-                    // revisions shown. Otherwise they are hidden and build-in is shown in their
-                    // place, so the two groups are never visible together.
+                    // revisions shown. Otherwise they are hidden and build-in, where the
+                    // application type offers it, is shown in their place, so the two groups are
+                    // never visible together.
                     if (objRevisions.nRevisions == 1 | !lShowRevisions)
                     {
                         mnuAnimate.Visible = false;
@@ -178,8 +180,8 @@ namespace cwUDTTree
                         mnuUndoChange.Visible = false;
                         toolStripSeparator3.Visible = false;
                         toolStripSeparator4.Visible = false;
-                        mnuBuildinCAD.Visible = true;
-                        toolStripSeparator2.Visible = true;
+                        mnuBuildinCAD.Visible = buildinOffered;
+                        toolStripSeparator2.Visible = buildinOffered;
                     }
                     else
                     {
