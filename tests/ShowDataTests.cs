@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using cwOPTDEF;
@@ -26,6 +27,43 @@ namespace cwUDTTree.Tests
                 // Hole number 2 is excluded by the host's list, and hole 3 has the user's name.
                 Assert.Equal(new[] { "Hole 1", "Mounting Hole" }, host.Node("Plated").Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Empty(host.UnexpectedDialogs);
+            }
+        }
+
+        [Fact]
+        public void ComponentLabelsFollowTheTreeDisplayOptions()
+        {
+            clsLocalOptions options = clsLocalOptions.Instance;
+            options.TreeDisplayPrimary = 1;
+            options.TreeDisplaySecondary = 1;
+            options.TreeDisplayDelimiter = 3;
+            try
+            {
+                using (TreeHost host = new TreeHost())
+                    Assert.Equal("R-1001 [RES_0603]", host.Node("Components").Nodes[0].Text);
+            }
+            finally
+            {
+                options.TreeDisplayPrimary = options.TreeDisplaySecondary = options.TreeDisplayDelimiter = 0;
+            }
+        }
+
+        [Fact]
+        public void AppearanceCallsSwitchColoursAndTheWaitPicture()
+        {
+            using (TreeHost host = new TreeHost())
+            {
+                host.Tree.ShownInCW(true);
+                Assert.Equal(Color.White, host.View.BackColor);
+                host.Tree.ShownInCW(false);
+                Assert.Equal(Color.FromArgb(226, 228, 236), host.View.BackColor);
+                Assert.Equal(host.Tree.BackColor, host.View.BackColor);
+
+                host.Tree.showHidePicWaitOnTreeView(true);
+                Assert.True(host.Field<PictureBox>("picWait").Visible);
+                host.Tree.showHidePicWaitOnTreeView(false);
+                Assert.False(host.Field<PictureBox>("picWait").Visible);
+                Assert.Same(host.Field<TreeView>("tvECAD"), host.Tree.GetECADTreeView());
             }
         }
     }
