@@ -3,9 +3,9 @@ using System.Linq;
 namespace cwUDTDEF
 {
     /// <summary>
-    /// An item of the board with its instances: components, holes, keepouts, traces, pads, vias
-    /// and filled areas. An item is filtered out when all its instances are. Items other than
-    /// components have one instance.
+    /// An item of the board with its instances: components, holes, keepouts, traces, pads, vias,
+    /// filled areas and notes. An item is filtered out when all its instances are. Items other
+    /// than components have one instance.
     /// </summary>
     public class clsBaseComponent
     {

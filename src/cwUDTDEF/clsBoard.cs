@@ -97,6 +97,7 @@ namespace cwUDTDEF
                 case "PD": return Pads;
                 case "VA": return Vias;
                 case "FA": return FilledAreas;
+                case "NN": return Notes;
                 case "OO": return OtherOutlines;
                 case "CI": case "RI": case "CK": case "RK": case "VK": case "TK":
                 case "PK": case "SK": case "HK": case "CG": case "SM":
@@ -144,11 +145,7 @@ namespace cwUDTDEF
         public void FilterAllVias(bool filterOut) { Filter(Vias, filterOut); }
         public void FilterAllAreas(bool filterOut) { Filter(FilledAreas, filterOut); }
 
-        public void FilterAllNotes(bool filterOut)
-        {
-            foreach (clsNote note in Notes)
-                note.FilteredOut = filterOut;
-        }
+        public void FilterAllNotes(bool filterOut) { Filter(Notes, filterOut); }
 
         public void FilterKeepout(ComponentType kind, int index, bool filterOut) { Keepouts(kind)[index].Filter(filterOut); }
         public void FilterTrace(int index, bool filterOut) { Traces[index].Filter(filterOut); }
@@ -175,27 +172,11 @@ namespace cwUDTDEF
         public bool AreAllPadsFilteredOut() { return AllFiltered(Pads); }
         public bool AreAllViasFilteredOut() { return AllFiltered(Vias); }
         public bool AreAllFilledAreasFilteredOut() { return AllFiltered(FilledAreas); }
-        public bool AreAllNotesFiltered() { return Notes.All(note => note.IsFilteredOut()); }
+        public bool AreAllNotesFiltered() { return AllFiltered(Notes); }
     }
 
-    public class clsNote
+    public class clsNote : clsBaseComponent
     {
         public string Text = "";
-        public bool FilteredOut;
-
-        public bool IsFilteredOut()
-        {
-            return FilteredOut;
-        }
-
-        public void FilterOut()
-        {
-            FilteredOut = true;
-        }
-
-        public void FilterIn()
-        {
-            FilteredOut = false;
-        }
     }
 }

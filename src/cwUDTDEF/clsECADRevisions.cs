@@ -60,8 +60,6 @@ namespace cwUDTDEF
                 case "BO":
                 case "BD":
                     return item.extrudeID > 0 && board.Shape.Extrusions[item.extrudeID - 1].IsFilteredOut();
-                case "NN":
-                    return item.cptID == 0 ? board.AreAllNotesFiltered() : board.Notes[item.cptID - 1].IsFilteredOut();
                 case "CO":
                     if (item.cptID > 0 && item.instID > 0)
                         return board.Components[item.cptID - 1].Instances[item.instID - 1].IsFilteredOut();
