@@ -110,7 +110,7 @@ namespace cwUDTTree
             this.Name = "RefDesignatorEditForm";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Edit Reference Designators";
+            this.Text = cwLanguage.clsLanguage.langStr(2323);
             ((System.ComponentModel.ISupportInitialize)(this.dgvRefDes)).EndInit();
             this.ResumeLayout(false);
         }
