@@ -45,7 +45,11 @@ namespace cwUDTTreeExample
             Tree.Associate += cptID => log.WriteLine($"Associate {cptID}");
             Tree.Disassociate += cptID => log.WriteLine($"Disassociate {cptID}");
             Tree.ShowReport += rev => log.WriteLine($"ShowReport {rev}");
-            Tree.UpdateRefDes += () => log.WriteLine($"UpdateRefDes {string.Join(" ", Tree.RefDesPairList)}");
+            Tree.UpdateRefDes += () =>
+            {
+                log.WriteLine($"UpdateRefDes {string.Join(" ", Tree.RefDesPairList)}");
+                Tree.RefreshTree("CO", true, false);
+            };
 
             Document = new Form { MdiParent = this, Text = revisions.BoardName };
             Document.Controls.Add(Tree);

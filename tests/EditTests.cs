@@ -114,6 +114,7 @@ namespace cwUDTTree.Tests
                 Assert.Equal("R1", components[0].Instances[0].RefDes);
                 Assert.Equal("R20", host.Tree.RefDesPairList["R2"]);
                 Assert.Equal("UpdateRefDes [R2, R20]", host.Events.Last());
+                Assert.Equal("R20", host.Node("Components", "RES_0603").Nodes[1].Text);
             }
         }
     }
