@@ -662,7 +662,7 @@ namespace cwUDTTree
                     if (current.Tag != null)
                     {
                         // This uses the same tag layout as GetInfoFromTag: revision, node, cpt,
-                        // instance and an optional fifth value.
+                        // instance and an optional fifth value, 0 when it is absent.
                         string[] strArray = current.Tag.ToString().Split(new char[] { ',' });
                         num = Convert.ToInt32(strArray[0]);
                         str = strArray[1];
@@ -672,6 +672,8 @@ namespace cwUDTTree
                         {
                             num5 = Convert.ToInt32(strArray[4]);
                         }
+                        else
+                            num5 = 0;
                         this.objRevisions.AddSelectedItem(num, str, num3, num4, num5);
                     }
                 }

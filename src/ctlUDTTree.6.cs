@@ -312,25 +312,30 @@ namespace cwUDTTree
             
             if (DialogResult.OK == objRefDesEditForm.ShowDialog())
             {
+                // Each instance takes at most one new designator, so a swap such as R1 to R2 and
+                // R2 to R1 does not rename the first instance back.
+                List<clsInstance> renamed = new List<clsInstance>();
                 for (int k = 0; k < objRefDesInfoList.Count; k++)
                 {
                     for (int i = 0; i < objRevisions.latest.objECAD.Boards[0].nComponents; i++)
                     {
                         for (int j = 0; j < objRevisions.latest.objECAD.Boards[0].Components[i].nInstances; j++)
                         {
-                            // An entry matches on both component name and old designator. The
-                            // break ends only the instance loop, so the search goes on in the next
-                            // component.
+                            // An entry matches on both component name and old designator, among
+                            // the instances not yet renamed. The break ends only the instance
+                            // loop, so the search goes on in the next component.
                             if(objRefDesInfoList[k].oldRefDes == objRevisions.latest.objECAD.Boards[0].Components[i].Instances[j].RefDes &&
-                                objRefDesInfoList[k].componentName == objRevisions.latest.objECAD.Boards[0].Components[i].Name)
+                                objRefDesInfoList[k].componentName == objRevisions.latest.objECAD.Boards[0].Components[i].Name &&
+                                !renamed.Contains(objRevisions.latest.objECAD.Boards[0].Components[i].Instances[j]))
                             {
                                 // An empty new designator leaves that instance unchanged.
                                 if (!String.IsNullOrEmpty(objRefDesInfoList[k].newRefDes))
                                 {
                                     // Records the old-to-new pair before the instance is
-                                    // overwritten.
-                                    RefDesPairList.Add(objRevisions.latest.objECAD.Boards[0].Components[i].Instances[j].RefDes, objRefDesInfoList[k].newRefDes);
+                                    // overwritten; a designator renamed again keeps its latest pair.
+                                    RefDesPairList[objRevisions.latest.objECAD.Boards[0].Components[i].Instances[j].RefDes] = objRefDesInfoList[k].newRefDes;
                                     objRevisions.latest.objECAD.Boards[0].Components[i].Instances[j].RefDes = objRefDesInfoList[k].newRefDes;
+                                    renamed.Add(objRevisions.latest.objECAD.Boards[0].Components[i].Instances[j]);
                                     break;
                                 }
                             }                    
@@ -343,6 +348,7 @@ namespace cwUDTTree
                     UpdateRefDes();
                 
             }
+            objRefDesEditForm.Dispose();
         }
 
 
@@ -404,10 +410,13 @@ namespace cwUDTTree
             // get tags
             int n = 0, cptID = 0, instID = 0, extrudeID = 0;
             string elem = "";
-            // Needs a selected node in the visible tree.
+            // With no selected node in the visible tree, n stays 0 and nothing is decided.
             if (tvECAD.Visible == true)
-                GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
-            else if (tvECADFiltered != null)
+            {
+                if (tvECAD.SelectedNode != null)
+                    GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
+            }
+            else if ((tvECADFiltered != null) && (tvECADFiltered.SelectedNode != null))
                 GetInfoFromTag(System.Convert.ToString(this.tvECADFiltered.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
 
             // accept change
@@ -446,16 +455,19 @@ namespace cwUDTTree
             // get tags
             n = 0; cptID = 0; instID = 0; extrudeID = 0; elem = "";
             if (tvECAD.Visible == true)
-                GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
-            else if (tvECADFiltered != null)
+            {
+                if (tvECAD.SelectedNode != null)
+                    GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
+            }
+            else if ((tvECADFiltered != null) && (tvECADFiltered.SelectedNode != null))
                 GetInfoFromTag(System.Convert.ToString(this.tvECADFiltered.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
 
             // reject change
             if (n > 2)
             {
-                // Here a revision-level change is detected by zero component and instance IDs
-                // rather than by the element type.
-                if (cptID == 0 && instID == 0)   // must be all changes within a revision - revision level change
+                // As with accept, only a revision node rejects every change in that revision; a
+                // category node rejects the changes of its own kind.
+                if (elem == "RV")   // revision level change
                     objRevisions.AcceptRejectRevision(n - 2, false, true, false, true, false);
                 else
                     objRevisions.AcceptRejectChange(elem, n - 2, cptID - 1, instID - 1, false, false, true, true);
@@ -474,8 +486,11 @@ namespace cwUDTTree
             int n = 0, cptID = 0, instID = 0, extrudeID = 0;
             string elem = "";
             if (tvECAD.Visible == true)
-                GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
-            else if (tvECADFiltered != null)
+            {
+                if (tvECAD.SelectedNode != null)
+                    GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
+            }
+            else if ((tvECADFiltered != null) && (tvECADFiltered.SelectedNode != null))
                 GetInfoFromTag(System.Convert.ToString(this.tvECADFiltered.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
 
             // undo change
@@ -521,15 +536,16 @@ namespace cwUDTTree
             string s = "";
             int cptID = 0, instID = 0, extrudeID = 0;
 
-            GetInfoFromTag(e.Node.Tag.ToString(), ref n, ref s, ref cptID, ref instID, ref extrudeID);
-            // Only three kinds of label can be edited: a component instance in the latest
-            // revision, or a single non-plated or plated hole. Every other label edit is
-            // cancelled.
+            if (e.Node.Tag != null)
+                GetInfoFromTag(e.Node.Tag.ToString(), ref n, ref s, ref cptID, ref instID, ref extrudeID);
+            // Only three kinds of label can be edited, and only in the latest data, where the
+            // edit is stored: a component instance, or a single non-plated or plated hole. Every
+            // other label edit, and one on a node with no tag, is cancelled.
             if ((s == "CO") && (instID > 0) && (n < 2))
                 return;
-            else if ((s == "NH") && (cptID > 0))
+            else if ((s == "NH") && (cptID > 0) && (n < 2))
                 return;
-            else if ((s == "PH") && (cptID > 0))
+            else if ((s == "PH") && (cptID > 0) && (n < 2))
                 return;
             else
                 e.CancelEdit = true;
@@ -593,7 +609,11 @@ namespace cwUDTTree
                 }
 
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                // The edit failed, so the label keeps its old text.
+                e.CancelEdit = true;
+            }
         }
 
         #region Tree Event Handling
@@ -744,12 +764,12 @@ namespace cwUDTTree
                         }
                         if (p)  // this is a branch with the selection of nodes on the same parent      
                         {
-                            // One node is the direct child of the other. The walk runs from the
-                            // child up to, but not including, the parent's parent, so both nodes
-                            // are taken. For a root parent, n1.Parent is null and the walk stops
-                            // after the root.
-                            TreeNode nn = n2;
-                            while (nn != (n1.Parent))
+                            // One node is the direct child of the other: n1 is the child, n2 the
+                            // parent. The walk runs from the child up to, but not including, the
+                            // parent's parent, so both nodes are taken. For a root parent,
+                            // n2.Parent is null and the walk stops after the root.
+                            TreeNode nn = n1;
+                            while (nn != (n2.Parent))
                             {
                                 if (!m_coll.Contains(nn))
                                     q.Enqueue(nn);

@@ -298,11 +298,13 @@ namespace cwUDTTree
                     }
                     else
                     {
-                        // Unlike every other branch, this node is built from the text alone rather
-                        // than cloned. Its Tag and colours are not carried over.
+                        // A top-level node with no children is cloned like the others, so its Tag
+                        // comes along and the entity can be selected again in the full tree.
                         if (n.Text.ToUpper().Contains(searchString.ToUpper()))
                         {
-                            parentNode = new TreeNode(n.Text);
+                            parentNode = (TreeNode)n.Clone();
+                            parentNode.BackColor = backcolour;
+                            parentNode.ForeColor = ForeColor;
                             newNode.Nodes.Add(parentNode);
                         }
                     }

@@ -91,10 +91,12 @@ namespace cwUDTTree.Tests
             {
                 clsComponent[] components = host.Revisions.latest.objECAD.Boards[0].Components;
                 DataGridView grid = null;
+                object[][] rows = null;
                 string button = "btnCancel";
                 host.OnDialog = dialog =>
                 {
                     grid = (DataGridView)dialog.Controls["dgvRefDes"];
+                    rows = grid.Rows.Cast<DataGridViewRow>().Select(r => new[] { r.Cells[0].Value, r.Cells[1].Value }).ToArray();
                     grid.Rows[1].Cells[2].Value = "R20";
                     ((Button)dialog.Controls[button]).PerformClick();
                 };
@@ -102,8 +104,8 @@ namespace cwUDTTree.Tests
                 host.OpenMenu();
                 Assert.True(host.Menu("mnuEditRefDesignator").Enabled);
                 host.Click("mnuEditRefDesignator");
-                Assert.Equal(new[] { "RES_0603", "RES_0603", "CAP_0402", "USB_CONN" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
-                Assert.Equal("R2", grid.Rows[1].Cells[1].Value);
+                Assert.Equal(new[] { "RES_0603", "RES_0603", "CAP_0402", "USB_CONN" }, rows.Select(r => r[0]));
+                Assert.Equal("R2", rows[1][1]);
                 Assert.Equal("R2", components[0].Instances[1].RefDes);
                 Assert.DoesNotContain(host.Events, e => e.StartsWith("UpdateRefDes"));
 
@@ -115,6 +117,23 @@ namespace cwUDTTree.Tests
                 Assert.Equal("R20", host.Tree.RefDesPairList["R2"]);
                 Assert.Equal("UpdateRefDes [R2, R20]", host.Events.Last());
                 Assert.Equal("R20", host.Node("Components", "RES_0603").Nodes[1].Text);
+                Assert.True(grid.IsDisposed);
+
+                // Swapping two designators renames each instance once, and may be done again.
+                foreach (string[] swap in new[] { new[] { "R20", "R1" }, new[] { "R1", "R20" } })
+                {
+                    host.OnDialog = dialog =>
+                    {
+                        grid = (DataGridView)dialog.Controls["dgvRefDes"];
+                        grid.Rows[0].Cells[2].Value = swap[0];
+                        grid.Rows[1].Cells[2].Value = swap[1];
+                        ((Button)dialog.Controls["btnOK"]).PerformClick();
+                    };
+                    host.OpenMenu();
+                    host.Click("mnuEditRefDesignator");
+                    Assert.Equal(swap, components[0].Instances.Select(i => i.RefDes));
+                }
+                Assert.Equal("R20", host.Tree.RefDesPairList["R1"]);
             }
         }
     }

@@ -36,6 +36,13 @@ namespace cwUDTTree.Tests
                 Assert.True(host.OpenMenu());
                 Assert.True(host.Menu("mnuAcceptChange").Available && host.Menu("mnuAcceptChange").Enabled);
                 Assert.False(host.Menu("mnuBuildinCAD").Available);
+                // A right-click on empty space clears the selection: the menu then decides nothing.
+                host.View.SelectedNode = null;
+                host.Click("mnuAcceptChange");
+                host.Click("mnuRejectChange");
+                Assert.Equal(clsInstance.RevisionStatus.UNKNOWN, board.Components[0].Instances[2].Status);
+                host.Select(host.Node("Revision 1", "Components", "RES_0603", "R3"));
+                host.OpenMenu();
                 host.Click("mnuAcceptChange");
                 Assert.Equal(clsInstance.RevisionStatus.ACCEPTED, board.Components[0].Instances[2].Status);
                 Assert.Equal(55, host.Node("Revision 1", "Components", "RES_0603", "R3").ImageIndex);
@@ -63,11 +70,23 @@ namespace cwUDTTree.Tests
                 host.Revisions.Revisions[2].objECAD.Boards[0].Components[2].Instances[0].Status = clsInstance.RevisionStatus.ACCEPTED;
                 host.OpenMenu();
                 Assert.True(host.Menu("mnuUndoChange").Enabled);
+                host.View.SelectedNode = null;
+                host.Click("mnuUndoChange");
+                Assert.Equal(clsInstance.RevisionStatus.ACCEPTED, board.Components[0].Instances[2].Status);
+                host.Select(host.Node("Revision 1"));
+                host.OpenMenu();
                 host.Click("mnuUndoChange");
                 Assert.Equal(clsInstance.RevisionStatus.UNKNOWN, board.Components[0].Instances[2].Status);
                 Assert.Equal(clsInstance.RevisionStatus.UNKNOWN, board.PlatedHoles[0].Instances[0].Status);
                 Assert.Equal("Revision 1 (New)", host.Node("Revision 1").Text);
                 Assert.Equal(new[] { "DataMajorChange", "ChangeUndone 3" }, host.Events.Skip(host.Events.Length - 2));
+
+                // A category node rejects only the changes of its kind.
+                host.Select(host.Node("Revision 1", "Plated"));
+                host.OpenMenu();
+                host.Click("mnuRejectChange");
+                Assert.Equal(clsInstance.RevisionStatus.REJECTED, board.PlatedHoles[0].Instances[0].Status);
+                Assert.Equal(clsInstance.RevisionStatus.UNKNOWN, board.CompKeepOuts[1].Instances[0].Status);
                 Assert.Empty(host.UnexpectedDialogs);
             }
         }

@@ -44,6 +44,11 @@ namespace cwUDTTree.Tests
 
                 host.Select(host.Node("Pads"), Keys.Control);
                 Assert.Equal(new[] { "1,TR,0,0,0", "1,VA,0,0,0", "1,NN,2,0,0" }, Selected(host));
+
+                // Shift+click on the parent of the anchor takes both nodes.
+                host.Select(host.Node("Pads", "Pad 2"));
+                host.Select(host.Node("Pads"), Keys.Shift);
+                Assert.Equal(new[] { "1,PD,2,0,0", "1,PD,0,0,0" }, Selected(host));
             }
         }
 
