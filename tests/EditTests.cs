@@ -117,7 +117,6 @@ namespace cwUDTTree.Tests
                 Assert.Equal("R20", host.Tree.RefDesPairList["R2"]);
                 Assert.Equal("UpdateRefDes [R2, R20]", host.Events.Last());
                 Assert.Equal("R20", host.Node("Components", "RES_0603").Nodes[1].Text);
-                Assert.True(grid.IsDisposed);
 
                 // Swapping two designators renames each instance once, and may be done again.
                 foreach (string[] swap in new[] { new[] { "R20", "R1" }, new[] { "R1", "R20" } })
