@@ -290,7 +290,7 @@ namespace cwUDTTree
         }
 
 
-        private void mnuEditRedDesignator_Click(object sender, EventArgs e)
+        private void mnuEditRefDesignator_Click(object sender, EventArgs e)
         {
             // Every instance of the latest revision is listed, by component name and current
             // designator, and the edit form fills in newRefDes.
@@ -672,11 +672,11 @@ namespace cwUDTTree
                 {
                     // Ctrl-clicking a node that is already selected cancels the tree selection and
                     // only drops that node from the multi-selection.
-                    if (m_coll.Contains(e.Node))
+                    if (m_selectedNodes.Contains(e.Node))
                     {
                         e.Cancel = true;
                         removePaintFromNodes();
-                        m_coll.Remove(e.Node);
+                        m_selectedNodes.Remove(e.Node);
                         paintSelectedNodes(true);  // paint remaining selected nodes		
                         return;
                     }
@@ -730,20 +730,20 @@ namespace cwUDTTree
                 {
                     if (controldown)
                     {
-                        if (!m_coll.Contains(e.Node))
+                        if (!m_selectedNodes.Contains(e.Node))
                         {
-                            m_coll.Add(e.Node);
+                            m_selectedNodes.Add(e.Node);
                         }
                         else
                         {
                             removePaintFromNodes();
-                            m_coll.Remove(e.Node);
+                            m_selectedNodes.Remove(e.Node);
                         }
                         paintSelectedNodes(true);
                     }
                     else if (shiftdown)  // select from last to current and clear anything else
                     {
-                        // Shift range selection. Nodes already in m_coll are never queued again,
+                        // Shift range selection. Nodes already in m_selectedNodes are never queued again,
                         // and earlier selections stay in the collection. The queue keeps the order
                         // in which nodes are added.
                         Queue q = new Queue();  // tricky multi-select collection, need to use queue to keep selection anti-clockwise
@@ -771,7 +771,7 @@ namespace cwUDTTree
                             TreeNode nn = n1;
                             while (nn != (n2.Parent))
                             {
-                                if (!m_coll.Contains(nn))
+                                if (!m_selectedNodes.Contains(nn))
                                     q.Enqueue(nn);
                                 nn = nn.Parent;
                             }
@@ -802,7 +802,7 @@ namespace cwUDTTree
                                 // example, indexes 2 and 5 take four nodes.
                                 for (int i = n1i; i <= n2i; i++)
                                 {
-                                    if (!m_coll.Contains(nn))
+                                    if (!m_selectedNodes.Contains(nn))
                                         q.Enqueue(nn);
                                     nn = nn.NextNode;
                                 }
@@ -811,14 +811,14 @@ namespace cwUDTTree
                             {
                                 // The two nodes are unrelated, so only the two end points are
                                 // taken and nothing between them.
-                                if (!m_coll.Contains(n1))
+                                if (!m_selectedNodes.Contains(n1))
                                     q.Enqueue(n1);
-                                if (!m_coll.Contains(n2))
+                                if (!m_selectedNodes.Contains(n2))
                                     q.Enqueue(n2);
                             }
                         }
 
-                        m_coll.AddRange(q);
+                        m_selectedNodes.AddRange(q);
                         paintSelectedNodes(true);
                         // The next shift-click anchors on this node, so ranges chain from the last
                         // click.
@@ -827,15 +827,15 @@ namespace cwUDTTree
                     else if (!this.rightButtonClicked)  // plain old highlight
                     {
                         removePaintFromNodes();
-                        m_coll.Clear();
-                        m_coll.Add(e.Node);
+                        m_selectedNodes.Clear();
+                        m_selectedNodes.Add(e.Node);
                         paintSelectedNodes(true);
                     }
                     else
                     {
                         removePaintFromNodes();
-                        m_coll.Clear();
-                        m_coll.Add(e.Node);
+                        m_selectedNodes.Clear();
+                        m_selectedNodes.Add(e.Node);
                         paintSelectedNodes(true);
                     }
                 }
@@ -850,12 +850,12 @@ namespace cwUDTTree
             // fire NodeSelectionChanged only if something was already selected from an earlier selection
             if (objRevisions.nSelectedEntities() > 0 && NodeSelectionChanged != null)
                 NodeSelectionChanged();
-            // The selected-item list in objRevisions is rebuilt from m_coll on every repaint, in
+            // The selected-item list in objRevisions is rebuilt from m_selectedNodes on every repaint, in
             // collection order.
             objRevisions.ClearSelectedItems();
             int n; string s; int cptID, instID, extrudeID;
 
-            foreach (TreeNode tn in m_coll)
+            foreach (TreeNode tn in m_selectedNodes)
             {
                 tn.BackColor = this.highlightcolour;
                 tn.ForeColor = this.highlighttextcolour;
@@ -888,16 +888,16 @@ namespace cwUDTTree
         // remove highlight from all selected nodes in case of new single selection
         private void removePaintFromNodes()
         {
-            if ((m_coll.Count == 0))
+            if ((m_selectedNodes.Count == 0))
                 return;
-            if (m_coll[0] == null)
+            if (m_selectedNodes[0] == null)
                 return;
             
             
             // only try to remove from the list if the treeview is still valid (it might not be in the case of
             // selecting another component when an update is made to the circuit)
-            if (((TreeNode)m_coll[0]).TreeView != null) {
-                foreach (TreeNode tn in m_coll) {
+            if (((TreeNode)m_selectedNodes[0]).TreeView != null) {
+                foreach (TreeNode tn in m_selectedNodes) {
                     tn.BackColor = this.backcolour;
                     tn.ForeColor = this.forecolour;
                 }
@@ -931,9 +931,9 @@ namespace cwUDTTree
         }
 #endregion
 
-        private void tvECAD_SearchTextChanged(object sender, EventArgs e)
+        private void txtSearch_TextChanged(object sender, EventArgs e)
         {
-            string filterString = tvTextSearch.Text;
+            string filterString = txtSearch.Text;
             filterString = (filterString != null) ? filterString.Trim() : "";
             // Text of only spaces counts as empty and restores the full tree.
             if (filterString.Equals(""))

@@ -27,7 +27,7 @@ namespace cwUDTTree
 			this.mnuZoomSelection = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuZoomFit = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuEditRefDesignator = new System.Windows.Forms.ToolStripMenuItem();
-			this.ToolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+			this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
 			this.mnuSort = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuSortAsc = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuSortDsc = new System.Windows.Forms.ToolStripMenuItem();
@@ -45,7 +45,7 @@ namespace cwUDTTree
 			this.ilTreeview = new System.Windows.Forms.ImageList();
 			this.picWait = new System.Windows.Forms.PictureBox();
 			this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
-			this.tvTextSearch = new System.Windows.Forms.TextBox();
+			this.txtSearch = new System.Windows.Forms.TextBox();
 			this.tvECADFiltered = new System.Windows.Forms.TreeView();
 			this.btnClearSearchBox = new System.Windows.Forms.Button();
 			this.pictureSearchInTree = new System.Windows.Forms.PictureBox();
@@ -95,7 +95,7 @@ namespace cwUDTTree
             this.toolStripSeparator5,
             this.mnuZoomSelection,
             this.mnuZoomFit,
-            this.ToolStripMenuItem1,
+            this.toolStripSeparator9,
             this.mnuEditRefDesignator,
             this.mnuSort,
             this.mnuFind,
@@ -166,10 +166,10 @@ namespace cwUDTTree
 			this.mnuZoomFit.Text = "Zoom to Fit";
 			this.mnuZoomFit.Click += new System.EventHandler(this.mnuZoomFit_Click);
 			// 
-			// ToolStripMenuItem1
+			// toolStripSeparator9
 			// 
-			this.ToolStripMenuItem1.Name = "ToolStripMenuItem1";
-			this.ToolStripMenuItem1.Size = new System.Drawing.Size(181, 6);
+			this.toolStripSeparator9.Name = "toolStripSeparator9";
+			this.toolStripSeparator9.Size = new System.Drawing.Size(181, 6);
 			// 
 			// mnuEditRefDesignator
 			// 
@@ -177,7 +177,7 @@ namespace cwUDTTree
 			this.mnuEditRefDesignator.Size = new System.Drawing.Size(184, 22);
 			this.mnuEditRefDesignator.Text = "Edit Reference Designators...";
 			this.mnuEditRefDesignator.Enabled = false;
-			this.mnuEditRefDesignator.Click += new System.EventHandler(this.mnuEditRedDesignator_Click);
+			this.mnuEditRefDesignator.Click += new System.EventHandler(this.mnuEditRefDesignator_Click);
 			// 
 			// mnuSort
 			// 
@@ -493,19 +493,19 @@ namespace cwUDTTree
 			this.toolStripSeparator6.Name = "toolStripSeparator6";
 			this.toolStripSeparator6.Size = new System.Drawing.Size(181, 6);
 			// 
-			// tvTextSearch
+			// txtSearch
 			// 
-			this.tvTextSearch.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			this.txtSearch.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.tvTextSearch.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.tvTextSearch.ContextMenuStrip = this.contextMenuStrip2;
-			this.tvTextSearch.Multiline = true;
-			this.tvTextSearch.Location = new System.Drawing.Point(1, 2);
-			this.tvTextSearch.Name = "tvTextSearch";
-			this.tvTextSearch.Size = new System.Drawing.Size(214, 25);
-			this.tvTextSearch.TabIndex = 3;
-			this.tvTextSearch.TextChanged += new System.EventHandler(this.tvECAD_SearchTextChanged);
-			this.tvTextSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tvECAD_KeyDown);
+			this.txtSearch.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			this.txtSearch.ContextMenuStrip = this.contextMenuStrip2;
+			this.txtSearch.Multiline = true;
+			this.txtSearch.Location = new System.Drawing.Point(1, 2);
+			this.txtSearch.Name = "txtSearch";
+			this.txtSearch.Size = new System.Drawing.Size(214, 25);
+			this.txtSearch.TabIndex = 3;
+			this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
+			this.txtSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtSearch_KeyDown);
 			// 
 			// tvECADFiltered
 			// 
@@ -630,7 +630,7 @@ namespace cwUDTTree
 
 			this.Controls.Add(this.pictureSearchInTree);
 			this.Controls.Add(this.btnClearSearchBox);
-			this.Controls.Add(this.tvTextSearch);
+			this.Controls.Add(this.txtSearch);
 			this.Controls.Add(this.tvECADFiltered);
 			this.Controls.Add(this.picWait);
 			this.Controls.Add(this.tvECAD);

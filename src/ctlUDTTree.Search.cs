@@ -331,11 +331,11 @@ namespace cwUDTTree
                 // A Ctrl-click on a node that is already selected is cancelled, so the node is
                 // dropped from the selection instead. The paint comes off before the removal so
                 // that this node loses its highlight as well.
-                if (bCtrl && m_coll.Contains(e.Node))
+                if (bCtrl && m_selectedNodes.Contains(e.Node))
                 {
                     e.Cancel = true;
                     removePaintFromNodes();
-                    m_coll.Remove(e.Node);
+                    m_selectedNodes.Remove(e.Node);
                     paintSelectedNodes(true);
                     return;
                 }
@@ -388,7 +388,7 @@ namespace cwUDTTree
                     bCtrl = true;
                 }
 
-                // Nothing changes in m_coll unless the control is visible and NodeSelected is
+                // Nothing changes in m_selectedNodes unless the control is visible and NodeSelected is
                 // non-null.
                 if (this.Visible & this.NodeSelected != null)
                 {
@@ -396,15 +396,15 @@ namespace cwUDTTree
                     {
 
                         // select or unselect an individual node		
-                        if (!m_coll.Contains(e.Node))
+                        if (!m_selectedNodes.Contains(e.Node))
                         {
 
-                            m_coll.Add(e.Node);
+                            m_selectedNodes.Add(e.Node);
                         }
                         else
                         {
                             removePaintFromNodes();
-                            m_coll.Remove(e.Node);
+                            m_selectedNodes.Remove(e.Node);
                         }
 
                         // repaint
@@ -447,9 +447,9 @@ namespace cwUDTTree
                             // newNodeStart being on newNodeStop's parent chain.
                             while (z !=  newNodeStart.Parent)
                             {
-                                if (!m_coll.Contains(z))
+                                if (!m_selectedNodes.Contains(z))
                                 {
-                                    // Nodes already in m_coll are skipped, so the same node is
+                                    // Nodes already in m_selectedNodes are skipped, so the same node is
                                     // never added twice.
                                     queue.Enqueue(z);
 
@@ -483,7 +483,7 @@ namespace cwUDTTree
                             while (i <= j)
                             {
 
-                                if (!m_coll.Contains(t))
+                                if (!m_selectedNodes.Contains(t))
                                 {
                                     queue.Enqueue(t);
                                 }
@@ -499,19 +499,19 @@ namespace cwUDTTree
                         {
                             // Nodes on unrelated branches give no range, so only the two endpoints
                             // are added.
-                            if (!m_coll.Contains(newNodeStart))
+                            if (!m_selectedNodes.Contains(newNodeStart))
                             {
                                 queue.Enqueue(newNodeStart);
                             }
 
-                            if (!m_coll.Contains(newNodeStop))
+                            if (!m_selectedNodes.Contains(newNodeStop))
                             {
                                 queue.Enqueue(newNodeStop);
                             }
                         }
 
                         // copy the collection
-                        m_coll.AddRange(queue);
+                        m_selectedNodes.AddRange(queue);
 
                         // repaint
                         this.paintSelectedNodes(true);
@@ -527,15 +527,15 @@ namespace cwUDTTree
                         if (!this.rightButtonClicked)
                         {
                             this.removePaintFromNodes();
-                            m_coll.Clear();
-                            m_coll.Add(e.Node);
+                            m_selectedNodes.Clear();
+                            m_selectedNodes.Add(e.Node);
                             this.paintSelectedNodes(true);
                         }
                         else
                         {
                             this.removePaintFromNodes();
-                            m_coll.Clear();
-                            m_coll.Add(e.Node);
+                            m_selectedNodes.Clear();
+                            m_selectedNodes.Add(e.Node);
                             this.paintSelectedNodes(true);
                         }
                     }
@@ -567,8 +567,8 @@ namespace cwUDTTree
                     RecursivelyFindSelectedNode(topMostParentNode);
                 }
 
-                tvTextSearch.Clear();
-                tvTextSearch.Focus();
+                txtSearch.Clear();
+                txtSearch.Focus();
 
                 if (tvECADFiltered != null)
                 {
@@ -622,19 +622,19 @@ namespace cwUDTTree
         /// <summary>
         /// Escape empties the search box and returns focus to it.
         /// </summary>
-        private void tvECAD_KeyDown(object sender, KeyEventArgs e)
+        private void txtSearch_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Escape)
             {
-                tvTextSearch.Clear();
-                tvTextSearch.Focus();
+                txtSearch.Clear();
+                txtSearch.Focus();
             }
 
             // Select-all applies only while the search box has focus, whichever control raised the
             // key event.
-            if (e.Control && e.KeyCode == Keys.A && tvTextSearch.Focused)
+            if (e.Control && e.KeyCode == Keys.A && txtSearch.Focused)
             {
-                tvTextSearch.SelectAll();
+                txtSearch.SelectAll();
             }
         }
 
@@ -644,7 +644,7 @@ namespace cwUDTTree
         /// </summary>
         private void contextMenuStrip2_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (tvTextSearch.CanUndo)
+            if (txtSearch.CanUndo)
             {
                 contextMenuStrip2.Items["mnuUndo"].Enabled = true;
             }
@@ -654,7 +654,7 @@ namespace cwUDTTree
             }
             // Cut, Copy and Delete need a selection, so they are enabled only when text is
             // selected.
-            if (tvTextSearch.SelectedText.Length == 0)
+            if (txtSearch.SelectedText.Length == 0)
             {
                 contextMenuStrip2.Items["mnuCut"].Enabled = false;
                 contextMenuStrip2.Items["mnuCopy"].Enabled = false;
@@ -675,7 +675,7 @@ namespace cwUDTTree
             {
                 contextMenuStrip2.Items["mnuPaste"].Enabled = false;
             }
-            if (tvTextSearch.TextLength == 0)
+            if (txtSearch.TextLength == 0)
             {
                 contextMenuStrip2.Items["mnuSelectAll"].Enabled = false;
             }
@@ -687,37 +687,37 @@ namespace cwUDTTree
 
         private void mnuUndo_Click(object sender, EventArgs e)
         {
-            tvTextSearch.Undo();
+            txtSearch.Undo();
         }
 
         private void mnuCut_Click(object sender, EventArgs e)
         {
-            tvTextSearch.Cut();
+            txtSearch.Cut();
         }
 
         private void mnuCopy_Click(object sender, EventArgs e)
         {
-            tvTextSearch.Copy();
+            txtSearch.Copy();
         }
 
         private void mnuPaste_Click(object sender, EventArgs e)
         {
-            tvTextSearch.Paste();
+            txtSearch.Paste();
         }
 
         private void mnuDelete_Click(object sender, EventArgs e)
         {
-            int start = tvTextSearch.SelectionStart;
-            int len = tvTextSearch.SelectionLength;
+            int start = txtSearch.SelectionStart;
+            int len = txtSearch.SelectionLength;
             // With a zero-length selection, Remove deletes nothing.
-            tvTextSearch.Text = tvTextSearch.Text.Remove(start, len);
+            txtSearch.Text = txtSearch.Text.Remove(start, len);
             // Assigning Text moves the caret, so it is put back where the deleted text began.
-            tvTextSearch.SelectionStart = start;
+            txtSearch.SelectionStart = start;
         }
 
         private void mnuSelectAll_Click(object sender, EventArgs e)
         {
-            tvTextSearch.SelectAll();
+            txtSearch.SelectAll();
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace cwUDTTree
         public bool SelectedFromPreview;
         private frmFind findDlg;
 
-        private System.Collections.ArrayList m_coll = new System.Collections.ArrayList();
+        private System.Collections.ArrayList m_selectedNodes = new System.Collections.ArrayList();
         private List<RefDesInformation> objRefDesInfoList = new List<RefDesInformation>();
         public Dictionary<string, string> RefDesPairList = new Dictionary<string, string>();
         private byte lDisplayMode;
@@ -88,7 +88,7 @@ namespace cwUDTTree
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem mnuZoomSelection;
         private System.Windows.Forms.ToolStripMenuItem mnuZoomFit;
-        private System.Windows.Forms.ToolStripSeparator ToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator9;
         private System.Windows.Forms.ToolStripMenuItem mnuEditRefDesignator;
         private System.Windows.Forms.ToolStripMenuItem mnuSort;
         private System.Windows.Forms.ToolStripMenuItem mnuSortAsc;
@@ -109,7 +109,7 @@ namespace cwUDTTree
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
         private System.Windows.Forms.ToolStripMenuItem mnuShowReport;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
-        private System.Windows.Forms.TextBox tvTextSearch;
+        private System.Windows.Forms.TextBox txtSearch;
         private System.Windows.Forms.TreeView tvECADFiltered;
         private System.Windows.Forms.Button btnClearSearchBox;
         private System.Windows.Forms.PictureBox pictureSearchInTree;
@@ -219,7 +219,7 @@ namespace cwUDTTree
             if (clsSelectionManager.QueueEvents)
             {
                 removePaintFromNodes();
-                m_coll.Clear();
+                m_selectedNodes.Clear();
                 tvECAD.SelectedNode = null;
             }
 
@@ -555,7 +555,7 @@ namespace cwUDTTree
                             // then the remaining nodes in the list are painted again.
                             removePaintFromNodes();
 
-                            m_coll.Remove(myNodes[i]);
+                            m_selectedNodes.Remove(myNodes[i]);
                             tvECAD.SelectedNode = null;
                             paintSelectedNodes(false);
                             break;
@@ -628,8 +628,8 @@ namespace cwUDTTree
 
                     // The stored selection is replaced by the found node, so a search never adds
                     // to an existing multi-selection.
-                    m_coll.Clear();
-                    m_coll.Add(myNode);
+                    m_selectedNodes.Clear();
+                    m_selectedNodes.Add(myNode);
                     paintSelectedNodes(false);
                     this.Focus();
 

@@ -20,7 +20,7 @@ namespace cwUDTTree.Tests
             {
                 TreeView full = host.View;
                 host.Select(host.Node("Pads"));
-                host.Field<TextBox>("tvTextSearch").Text = "via";
+                host.Field<TextBox>("txtSearch").Text = "via";
                 TreeView filtered = host.Tree.GetECADTreeView();
                 Assert.NotSame(full, filtered);
                 Assert.False(full.Visible);
@@ -35,7 +35,7 @@ namespace cwUDTTree.Tests
                 host.Field<Button>("btnClearSearchBox").PerformClick();
                 TreeHost.Pump();
                 Assert.Same(full, host.Tree.GetECADTreeView());
-                Assert.Equal("", host.Field<TextBox>("tvTextSearch").Text);
+                Assert.Equal("", host.Field<TextBox>("txtSearch").Text);
                 Assert.Equal("1,VA,2,0", full.SelectedNode.Tag);
                 Assert.Empty(host.UnexpectedDialogs);
             }
@@ -46,7 +46,7 @@ namespace cwUDTTree.Tests
         {
             using (TreeHost host = new TreeHost())
             {
-                TextBox box = host.Field<TextBox>("tvTextSearch");
+                TextBox box = host.Field<TextBox>("txtSearch");
                 box.Text = "pad";
                 Press(box, "OnKeyDown", Keys.Escape);
                 Assert.Equal("", box.Text);
@@ -59,7 +59,7 @@ namespace cwUDTTree.Tests
         {
             using (TreeHost host = new TreeHost())
             {
-                TextBox box = host.Field<TextBox>("tvTextSearch");
+                TextBox box = host.Field<TextBox>("txtSearch");
                 ContextMenuStrip menu = host.Field<ContextMenuStrip>("contextMenuStrip2");
                 box.Text = "GND";
                 menu.Show(box, 1, 1);

@@ -55,7 +55,7 @@ namespace cwUDTTree.Tests
         {
             using (TreeHost host = new TreeHost())
             {
-                host.Field<TextBox>("tvTextSearch").Text = "o";
+                host.Field<TextBox>("txtSearch").Text = "o";
                 host.Tree.SortAscending();
                 TreeNode filteredRoot = host.View.Nodes[0];
                 Assert.NotSame(host.Field<TreeView>("tvECAD"), host.View);
