@@ -20,9 +20,9 @@ namespace cwUDTTree
         {
             try
             {
-                // In display mode 0 the groups are built even when nBoards is 0. Any exception
+                // In builder mode the groups are built even when nBoards is 0. Any exception
                 // below is swallowed, so the groups after a failing one are simply missing.
-                if ((objRevisionIn.objECAD != null) && ((lDisplayMode == 0) | (objRevisionIn.objECAD.nBoards > 0)))
+                if ((objRevisionIn.objECAD != null) && ((lDisplayMode == (byte)clsSelectionManager.DisplayMode.cwBuilder) | (objRevisionIn.objECAD.nBoards > 0)))
                 {
                     // add a node representing the board shape
                     if (objRevisionIn.objECAD.Boards[0].Shape.nExtrusions > 0)
@@ -82,10 +82,10 @@ namespace cwUDTTree
                     if (objRevisionIn.objECAD.Boards[0].nNonPlatedHoles > 0)
                     {
                         int idxHoles = 1;
-                        TreeNode layersNode = new TreeNode();
-                        RefreshNonPlatedHoleNode(objRevisionIn, 0, layersNode, true, idxHoles);
-                        layersNode.Tag = RevNo.ToString() + ",NH,0,0"; // revision,type(non plated hole),no,side
-                        ParentNodeIn.Nodes.Add(layersNode);
+                        TreeNode groupNode = new TreeNode();
+                        RefreshNonPlatedHoleNode(objRevisionIn, 0, groupNode, true, idxHoles);
+                        groupNode.Tag = RevNo.ToString() + ",NH,0,0"; // revision,type(non plated hole),no,side
+                        ParentNodeIn.Nodes.Add(groupNode);
 
                         for (int j = 0; j <= objRevisionIn.objECAD.Boards[0].nNonPlatedHoles - 1; j++)
                         {
@@ -108,7 +108,7 @@ namespace cwUDTTree
                             RefreshNonPlatedHoleNode(objRevisionIn, j + 1, childnode, true, idxHoles);
                             idxHoles++;
                             childnode.Tag = RevNo.ToString() + ",NH," + (j + 1).ToString() + ",0"; // revision,type(hole),no,side
-                            layersNode.Nodes.Add(childnode);
+                            groupNode.Nodes.Add(childnode);
                             // FullPath needs the node to sit in a TreeView, so Name is set only
                             // after Add, and ParentNodeIn must already be attached; an exception
                             // here is swallowed by the catch below and the remaining groups are
@@ -122,10 +122,10 @@ namespace cwUDTTree
                     if ((objRevisionIn.objECAD.Boards[0].nPlatedHoles > 0))
                     {
                         int idxHoles = 1;
-                        TreeNode layersNode = new TreeNode();
-                        RefreshPlatedHoleNode(objRevisionIn, 0, layersNode, true, 0);
-                        layersNode.Tag = RevNo.ToString() + ",PH,0,0"; // revision,type(plated hole),no,side
-                        ParentNodeIn.Nodes.Add(layersNode);
+                        TreeNode groupNode = new TreeNode();
+                        RefreshPlatedHoleNode(objRevisionIn, 0, groupNode, true, 0);
+                        groupNode.Tag = RevNo.ToString() + ",PH,0,0"; // revision,type(plated hole),no,side
+                        ParentNodeIn.Nodes.Add(groupNode);
 
                         for (int j = 0; j <= objRevisionIn.objECAD.Boards[0].nPlatedHoles - 1; j++)
                         {
@@ -146,7 +146,7 @@ namespace cwUDTTree
                             RefreshPlatedHoleNode(objRevisionIn, j + 1, childnode, true, idxHoles);
                             idxHoles++;
                             childnode.Tag = RevNo.ToString() + ",PH," + (j + 1).ToString() + ",0"; // revision,type(hole),no,side
-                            layersNode.Nodes.Add(childnode);
+                            groupNode.Nodes.Add(childnode);
                             childnode.Name = childnode.FullPath;
                             // update the detail in the view list with the treenode instance
                             objRevisionIn.objECAD.Boards[0].PlatedHoles[j].Instances[0].Tag = childnode;
@@ -156,17 +156,17 @@ namespace cwUDTTree
                     // add a node representing traces
                     if ((objRevisionIn.objECAD.Boards[0].nTraces > 0))
                     {
-                        TreeNode layersNode = new TreeNode();
-                        RefreshTraceNode(objRevisionIn, 0, layersNode, true);
-                        layersNode.Tag = RevNo.ToString() + ",TR,0,0"; // revision,type(trace),no,side
-                        ParentNodeIn.Nodes.Add(layersNode);
+                        TreeNode groupNode = new TreeNode();
+                        RefreshTraceNode(objRevisionIn, 0, groupNode, true);
+                        groupNode.Tag = RevNo.ToString() + ",TR,0,0"; // revision,type(trace),no,side
+                        ParentNodeIn.Nodes.Add(groupNode);
 
                         for (int j = 0; j <= objRevisionIn.objECAD.Boards[0].nTraces - 1; j++)
                         {
                             TreeNode childnode = new TreeNode();
                             RefreshTraceNode(objRevisionIn, j + 1, childnode, true);
                             childnode.Tag = RevNo.ToString() + ",TR," + (j + 1).ToString() + ",0"; // revision,type(trace),no,side
-                            layersNode.Nodes.Add(childnode);
+                            groupNode.Nodes.Add(childnode);
                             childnode.Name = childnode.FullPath;
                             // update the detail in the view list with the treenode instance
                             objRevisionIn.objECAD.Boards[0].Traces[j].Instances[0].Tag = childnode;
@@ -175,17 +175,17 @@ namespace cwUDTTree
                     // add a node representing pads
                     if ((objRevisionIn.objECAD.Boards[0].nPads > 0))
                     {
-                        TreeNode layersNode = new TreeNode();
-                        RefreshPadNode(objRevisionIn, 0, layersNode, true);
-                        layersNode.Tag = RevNo.ToString() + ",PD,0,0"; // revision,type(pad),no,side
-                        ParentNodeIn.Nodes.Add(layersNode);
+                        TreeNode groupNode = new TreeNode();
+                        RefreshPadNode(objRevisionIn, 0, groupNode, true);
+                        groupNode.Tag = RevNo.ToString() + ",PD,0,0"; // revision,type(pad),no,side
+                        ParentNodeIn.Nodes.Add(groupNode);
 
                         for (int j = 0; j <= objRevisionIn.objECAD.Boards[0].nPads - 1; j++)
                         {
                             TreeNode childnode = new TreeNode();
                             RefreshPadNode(objRevisionIn, j + 1, childnode, true);
                             childnode.Tag = RevNo.ToString() + ",PD," + (j + 1).ToString() + ",0"; // revision,type(pad),no,side
-                            layersNode.Nodes.Add(childnode);
+                            groupNode.Nodes.Add(childnode);
                             childnode.Name = childnode.FullPath;
                             // update the detail in the view list with the treenode instance
                             objRevisionIn.objECAD.Boards[0].Pads[j].Instances[0].Tag = childnode;
@@ -195,17 +195,17 @@ namespace cwUDTTree
                     // add a node representing vias
                     if ((objRevisionIn.objECAD.Boards[0].nVias > 0))
                     {
-                        TreeNode layersNode = new TreeNode();
-                        RefreshViaNode(objRevisionIn, 0, layersNode, true);
-                        layersNode.Tag = RevNo.ToString() + ",VA,0,0"; // revision,type(via),no,side
-                        ParentNodeIn.Nodes.Add(layersNode);
+                        TreeNode groupNode = new TreeNode();
+                        RefreshViaNode(objRevisionIn, 0, groupNode, true);
+                        groupNode.Tag = RevNo.ToString() + ",VA,0,0"; // revision,type(via),no,side
+                        ParentNodeIn.Nodes.Add(groupNode);
 
                         for (int j = 0; j <= objRevisionIn.objECAD.Boards[0].nVias - 1; j++)
                         {
                             TreeNode childnode = new TreeNode();
                             RefreshViaNode(objRevisionIn, j + 1, childnode, true);
                             childnode.Tag = RevNo.ToString() + ",VA," + (j + 1).ToString() + ",0"; // revision,type(via),no,side
-                            layersNode.Nodes.Add(childnode);
+                            groupNode.Nodes.Add(childnode);
                             childnode.Name = childnode.FullPath;
                             // update the detail in the view list with the treenode instance
                             objRevisionIn.objECAD.Boards[0].Vias[j].Instances[0].Tag = childnode;
@@ -214,17 +214,17 @@ namespace cwUDTTree
                     // add a node representing filled areas
                     if (objRevisionIn.objECAD.Boards[0].nFilledAreas > 0)
                     {
-                        TreeNode layersNode = new TreeNode();
-                        RefreshFilledAreaNode(objRevisionIn, 0, layersNode, true);
-                        layersNode.Tag = RevNo.ToString() + ",FA,0,0"; // revision,type(filled area),no,side
-                        ParentNodeIn.Nodes.Add(layersNode);
+                        TreeNode groupNode = new TreeNode();
+                        RefreshFilledAreaNode(objRevisionIn, 0, groupNode, true);
+                        groupNode.Tag = RevNo.ToString() + ",FA,0,0"; // revision,type(filled area),no,side
+                        ParentNodeIn.Nodes.Add(groupNode);
 
                         for (int j = 0; j <= objRevisionIn.objECAD.Boards[0].nFilledAreas - 1; j++)
                         {
                             TreeNode childnode = new TreeNode();
                             RefreshFilledAreaNode(objRevisionIn, j + 1, childnode, true);
                             childnode.Tag = RevNo.ToString() + ",FA," + (j + 1).ToString() + ",0"; // revision,type(filled area),no,side
-                            layersNode.Nodes.Add(childnode);
+                            groupNode.Nodes.Add(childnode);
                             childnode.Name = childnode.FullPath;
                             // update the detail in the view list with the treenode instance
                             objRevisionIn.objECAD.Boards[0].FilledAreas[j].Instances[0].Tag = childnode;
@@ -273,7 +273,7 @@ namespace cwUDTTree
                 // Expands the parent even when there is no ECAD data.
                 ParentNodeIn.Expand();
             }
-            catch (global::System.Exception ex)
+            catch (Exception ex)
             {
                 // A failure here is reported to the user, while the board and annotation builders
                 // stay silent.
@@ -287,15 +287,15 @@ namespace cwUDTTree
         private void AddAnnotationNodes(ref TreeNode ParentNodeIn, ref clsRevision objRevisionIn, int RevNo)
         {
             TreeNode nodeAnnotation = null;
-            int nRev = 0;
+            int nNotes = 0;
 
             try
             {
                 if (objRevisionIn.objECAD != null)
                 {
                     // Notes are read from the first board only.
-                    nRev = objRevisionIn.objECAD.Boards[0].nNotes;
-                    for (int j = 0; j <= nRev - 1; j++)
+                    nNotes = objRevisionIn.objECAD.Boards[0].nNotes;
+                    for (int j = 0; j <= nNotes - 1; j++)
                     {
                         nodeAnnotation = new TreeNode();
                         RefreshAnnotationNode(objRevisionIn, j + 1, nodeAnnotation, true);
@@ -380,7 +380,7 @@ namespace cwUDTTree
                     }
                 }
             }
-            catch (global::System.Exception ex)
+            catch (Exception ex)
             {
                 MessageBox.Show("Error showing keepout nodes: " + ex.ToString());
             }
@@ -392,7 +392,7 @@ namespace cwUDTTree
         public void UpdateHoleNames()
         {
             int intRevNo = 0;
-            string strMRUTag = "";
+            string strNodeType = "";
             int detIndex = 0;
             int nodeIndex = 0;
             int instanceIndex = 0;
@@ -408,7 +408,7 @@ namespace cwUDTTree
                 {
                     try
                     {
-                        TreeNodeCollection MRUNodes = parentNode.Nodes;
+                        TreeNodeCollection topNodes = parentNode.Nodes;
 
                         clsRevision objCurrentRevision;
 
@@ -424,10 +424,10 @@ namespace cwUDTTree
 
                         // Only the direct children of the first root node are examined, so hole
                         // groups must sit directly under it to be renamed.
-                        foreach (TreeNode child in MRUNodes)
+                        foreach (TreeNode child in topNodes)
                         {
-                            GetInfoFromTag(Convert.ToString(child.Tag), ref intRevNo, ref strMRUTag, ref detIndex, ref nodeIndex, ref instanceIndex);
-                            switch (strMRUTag)
+                            GetInfoFromTag(Convert.ToString(child.Tag), ref intRevNo, ref strNodeType, ref detIndex, ref nodeIndex, ref instanceIndex);
+                            switch (strNodeType)
                             {
                                 case "NH": // non plated hole
                                     TreeNode currentNode = child.FirstNode;
@@ -477,7 +477,7 @@ namespace cwUDTTree
         private void RecurseNodes(TreeNode ParentNode, string NodesToRefresh, bool RefreshRefDes, bool RefreshNames)
         {
             int intRevNo = 0;
-            string strMRUTag = "";
+            string strNodeType = "";
             int detIndex = 0;
             int nodeIndex = 0;
             int instanceIndex = 0;
@@ -488,7 +488,7 @@ namespace cwUDTTree
 
                 foreach (TreeNode child in ParentNode.Nodes)
                 {
-                    GetInfoFromTag(Convert.ToString(child.Tag), ref intRevNo, ref strMRUTag, ref detIndex, ref nodeIndex, ref instanceIndex);
+                    GetInfoFromTag(Convert.ToString(child.Tag), ref intRevNo, ref strNodeType, ref detIndex, ref nodeIndex, ref instanceIndex);
 
                     // to find the current revision
                     if (intRevNo < 2)
@@ -500,7 +500,7 @@ namespace cwUDTTree
                         objCurrentRevision = objRevisions.Revisions[intRevNo - 2];
                     }
 
-                    switch (strMRUTag)
+                    switch (strNodeType)
                     {
                         case "RV": // revision
                             // An empty or null filter refreshes every node type; otherwise only
@@ -630,7 +630,7 @@ namespace cwUDTTree
                     RecurseNodes(child, NodesToRefresh, RefreshRefDes, RefreshNames);
                 }
             }
-            catch (global::System.Exception ex)
+            catch (Exception ex)
             {
                 MessageBox.Show("Error in RecurseNodes: " + ex.ToString());
             }
@@ -741,7 +741,7 @@ namespace cwUDTTree
                     }
                 }
             }
-            catch (global::System.Exception ex)
+            catch (Exception ex)
             {
                 DevComponents.DotNetBar.MessageBoxEx.Show(ex.Message);
             }
@@ -809,7 +809,7 @@ namespace cwUDTTree
                     }
                 }
             }
-            catch (global::System.Exception ex)
+            catch (Exception ex)
             {
                 DevComponents.DotNetBar.MessageBoxEx.Show(ex.Message);
             }
