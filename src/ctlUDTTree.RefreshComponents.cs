@@ -76,17 +76,17 @@ namespace cwUDTTree
           }
           if (refreshNames)
           {
-            string str;
+            string label;
             // The default label depends on whether the first extrusion has exactly one line
             // segment. Any other count, including 0, uses string 1572.
             if (objCurrentRevision.objECAD.Boards[0].PlatedHoles[cpt - 1].Shape.Extrusions[0].nLineSegments == 1)
-              str = clsLanguage.langStr(1571);
+              label = clsLanguage.langStr(1571);
             else
-              str = clsLanguage.langStr(1572);
+              label = clsLanguage.langStr(1572);
             if (objCurrentRevision.objECAD.Boards[0].PlatedHoles[cpt - 1].customName == null || objCurrentRevision.objECAD.Boards[0].PlatedHoles[cpt - 1].customName == "")
             {
-              childnode.Text = str + " " + nodeSuffix.ToString();
-              childnode.ToolTipText = str + " " + nodeSuffix.ToString();
+              childnode.Text = label + " " + nodeSuffix.ToString();
+              childnode.ToolTipText = label + " " + nodeSuffix.ToString();
             }
             else
             {
@@ -170,25 +170,25 @@ namespace cwUDTTree
     /// </summary>
     private string GetTooltipTextFromNotes(clsInstance instance, bool addNewLine)
     {
-      string str1 = "";
+      string tooltip = "";
       if (instance == null)
         return "";
       if (!string.IsNullOrEmpty(instance.EDMDChangeNote))
       {
         if (addNewLine)
-          str1 = Environment.NewLine;
-        str1 = str1 + "Note: " + instance.EDMDChangeNote;
+          tooltip = Environment.NewLine;
+        tooltip = tooltip + "Note: " + instance.EDMDChangeNote;
       }
       if (!string.IsNullOrEmpty(instance.EDMDResponseNote))
       {
         // The response goes on its own line whenever something precedes it. That is either a
         // change note, or the caller's name text when addNewLine is true. With only a response and
         // addNewLine false, the result is just "Response: B".
-        if (!string.IsNullOrEmpty(str1) | addNewLine)
-          str1 += Environment.NewLine;
-        str1 = str1 + "Response: " + instance.EDMDResponseNote;
+        if (!string.IsNullOrEmpty(tooltip) | addNewLine)
+          tooltip += Environment.NewLine;
+        tooltip = tooltip + "Response: " + instance.EDMDResponseNote;
       }
-      return str1;
+      return tooltip;
     }
 
     /// <summary>
@@ -253,15 +253,15 @@ namespace cwUDTTree
           }
           if (refreshNames)
           {
-            string str;
+            string label;
             if (objCurrentRevision.objECAD.Boards[0].NonPlatedHoles[cpt - 1].Shape.Extrusions[0].nLineSegments == 1)
-              str = clsLanguage.langStr(1571);
+              label = clsLanguage.langStr(1571);
             else
-              str = clsLanguage.langStr(1572);
+              label = clsLanguage.langStr(1572);
             if (objCurrentRevision.objECAD.Boards[0].NonPlatedHoles[cpt - 1].customName == null || objCurrentRevision.objECAD.Boards[0].NonPlatedHoles[cpt - 1].customName == "")
             {
-              childnode.Text = str + " " + nodeSuffix.ToString();
-              childnode.ToolTipText = str + " " + nodeSuffix.ToString();
+              childnode.Text = label + " " + nodeSuffix.ToString();
+              childnode.ToolTipText = label + " " + nodeSuffix.ToString();
             }
             else
             {
@@ -435,7 +435,7 @@ namespace cwUDTTree
               // A non-zero TreeDisplaySecondary appends Name when it is 1 and PartNumber for any
               // other value. For example, Name "X", PartNumber "Y", primary 0, secondary 2 and
               // delimiter 3 give "X [Y]".
-              string str = cwOPTDEF.clsLocalOptions.Instance.TreeDisplayPrimary != 1 ? objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name : objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
+              string label = cwOPTDEF.clsLocalOptions.Instance.TreeDisplayPrimary != 1 ? objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name : objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
               if (cwOPTDEF.clsLocalOptions.Instance.TreeDisplaySecondary != 0)
               {
                 // Delimiter 1 gives "-", 2 wraps in " ( )", 3 wraps in " [ ]", 4 gives a space,
@@ -445,57 +445,57 @@ namespace cwUDTTree
                   case 1:
                     if (cwOPTDEF.clsLocalOptions.Instance.TreeDisplaySecondary == 1)
                     {
-                      str = str + "-" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name;
+                      label = label + "-" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name;
                       break;
                     }
-                    str = str + "-" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
+                    label = label + "-" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
                     break;
                   case 2:
                     if (cwOPTDEF.clsLocalOptions.Instance.TreeDisplaySecondary == 1)
                     {
-                      str = str + " (" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name + ")";
+                      label = label + " (" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name + ")";
                       break;
                     }
-                    str = str + " (" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber + ")";
+                    label = label + " (" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber + ")";
                     break;
                   case 3:
                     if (cwOPTDEF.clsLocalOptions.Instance.TreeDisplaySecondary == 1)
                     {
-                      str = str + " [" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name + "]";
+                      label = label + " [" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name + "]";
                       break;
                     }
-                    str = str + " [" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber + "]";
+                    label = label + " [" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber + "]";
                     break;
                   case 4:
                     if (cwOPTDEF.clsLocalOptions.Instance.TreeDisplaySecondary == 1)
                     {
-                      str = str + " " + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name;
+                      label = label + " " + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name;
                       break;
                     }
-                    str = str + " " + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
+                    label = label + " " + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
                     break;
                   case 5:
                     if (cwOPTDEF.clsLocalOptions.Instance.TreeDisplaySecondary == 1)
                     {
-                      str += objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name;
+                      label += objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name;
                       break;
                     }
-                    str += objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
+                    label += objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
                     break;
                   default:
                     if (cwOPTDEF.clsLocalOptions.Instance.TreeDisplaySecondary == 1)
                     {
-                      str = str + "_" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name;
+                      label = label + "_" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].Name;
                       break;
                     }
-                    str = str + "_" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
+                    label = label + "_" + objCurrentRevision.objECAD.Boards[0].Components[cpt - 1].PartNumber;
                     break;
                 }
               }
               // The label is written only when it differs, so an unchanged name causes no node
               // text update.
-              if (childnode.Text != str)
-                childnode.Text = str;
+              if (childnode.Text != label)
+                childnode.Text = label;
             }
             // The revision check runs after the build-status icon above and overrides it only for
             // Accepted and Rejected. Any other summary status keeps the height, build-status or
