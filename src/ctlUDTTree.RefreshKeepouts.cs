@@ -36,13 +36,13 @@ namespace cwUDTTree
                         switch (objCurrentRevision.AreAllKeepoutsAccepted(keepoutType))
                         {
                             case clsInstance.RevisionStatus.Added:
-                                childNode.ImageIndex = 0x40;
-                                childNode.SelectedImageIndex = 0x40;
+                                childNode.ImageIndex = 64;
+                                childNode.SelectedImageIndex = 64;
                                 break;
 
                             case clsInstance.RevisionStatus.Deleted:
-                                childNode.ImageIndex = 0x3f;
-                                childNode.SelectedImageIndex = 0x3f;
+                                childNode.ImageIndex = 63;
+                                childNode.SelectedImageIndex = 63;
                                 // ForeColor is changed only for deleted entries. No other branch
                                 // here sets it, so otherwise the node keeps whatever colour it
                                 // already had.
@@ -50,80 +50,80 @@ namespace cwUDTTree
                                 break;
 
                             default:
-                                childNode.ImageIndex = 0x11;
-                                childNode.SelectedImageIndex = 0x11;
+                                childNode.ImageIndex = 17;
+                                childNode.SelectedImageIndex = 17;
                                 break;
                         }
                     }
                     else if (objCurrentRevision.objECAD.Boards[0].AreAllKeepoutsFiltered(keepoutType))
                     {
-                        childNode.ImageIndex = 0x1c;
-                        childNode.SelectedImageIndex = 0x1c;
+                        childNode.ImageIndex = 28;
+                        childNode.SelectedImageIndex = 28;
                     }
                     else
                     {
-                        childNode.ImageIndex = 0x11;
-                        childNode.SelectedImageIndex = 0x11;
+                        childNode.ImageIndex = 17;
+                        childNode.SelectedImageIndex = 17;
                     }
                     if (refreshNames)
                     {
-                        // nComponentsOfType fills num through ref, but the value is not used here.
-                        int num = 0;
-                        string str = "";
+                        // nComponentsOfType fills nKeepouts through ref, but the value is not used here.
+                        int nKeepouts = 0;
+                        string label = "";
                         switch (keepoutType)
                         {
                             case clsBaseComponent.ComponentType.ctKeepoutClearance:
-                                str = cwLanguage.clsLanguage.langStr(0x478);
+                                label = cwLanguage.clsLanguage.langStr(1144);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutCompOutline:
-                                str = cwLanguage.clsLanguage.langStr(0x246);
+                                label = cwLanguage.clsLanguage.langStr(582);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutHole:
-                                str = cwLanguage.clsLanguage.langStr(0x24c);
+                                label = cwLanguage.clsLanguage.langStr(588);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutOtherOutline:
-                                str = cwLanguage.clsLanguage.langStr(0x24f);
+                                label = cwLanguage.clsLanguage.langStr(591);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutRouteKeepin:
-                                str = cwLanguage.clsLanguage.langStr(0x24e);
+                                label = cwLanguage.clsLanguage.langStr(590);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutRouteKeepout:
-                                str = cwLanguage.clsLanguage.langStr(0x247);
+                                label = cwLanguage.clsLanguage.langStr(583);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutSilkscreen:
-                                str = cwLanguage.clsLanguage.langStr(0x24b);
+                                label = cwLanguage.clsLanguage.langStr(587);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutTestPoint:
-                                str = cwLanguage.clsLanguage.langStr(0x24a);
+                                label = cwLanguage.clsLanguage.langStr(586);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutTrace:
-                                str = cwLanguage.clsLanguage.langStr(0x249);
+                                label = cwLanguage.clsLanguage.langStr(585);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutVia:
-                                str = cwLanguage.clsLanguage.langStr(0x248);
+                                label = cwLanguage.clsLanguage.langStr(584);
                                 break;
 
                             case clsBaseComponent.ComponentType.ctKeepoutSolderMask:
-                                str = cwLanguage.clsLanguage.langStr(0xa97);
+                                label = cwLanguage.clsLanguage.langStr(2711);
                                 break;
 
                             default:
-                                str = cwLanguage.clsLanguage.langStr(0x24d);
+                                label = cwLanguage.clsLanguage.langStr(589);
                                 break;
                         }
                         // The count is read fresh from the first board each time names are
                         // refreshed, so the header always shows the current number for this
                         // keepout type.
-                        childNode.Text = str + " (" + objCurrentRevision.objECAD.Boards[0].nComponentsOfType(keepoutType, ref num).ToString() + ")";
+                        childNode.Text = label + " (" + objCurrentRevision.objECAD.Boards[0].nComponentsOfType(keepoutType, ref nKeepouts).ToString() + ")";
                     }
                 }
                 else
@@ -188,13 +188,13 @@ namespace cwUDTTree
                         switch (obj.Instances[0].Status)
                         {
                             case clsInstance.RevisionStatus.Added:
-                                childNode.ImageIndex = 0x3d;
-                                childNode.SelectedImageIndex = 0x3d;
+                                childNode.ImageIndex = 61;
+                                childNode.SelectedImageIndex = 61;
                                 break;
 
                             case clsInstance.RevisionStatus.Deleted:
-                                childNode.ImageIndex = 0x3e;
-                                childNode.SelectedImageIndex = 0x3e;
+                                childNode.ImageIndex = 62;
+                                childNode.SelectedImageIndex = 62;
                                 childNode.ForeColor = Color.Gray;
                                 break;
 
@@ -205,28 +205,28 @@ namespace cwUDTTree
                                 switch (obj.Instances[0].Changed)
                                 {
                                     case clsInstance.InstanceChanged.Moved:
-                                        childNode.ImageIndex = 0x2d;
-                                        childNode.SelectedImageIndex = 0x2d;
+                                        childNode.ImageIndex = 45;
+                                        childNode.SelectedImageIndex = 45;
                                         break;
 
                                     case clsInstance.InstanceChanged.Rotated:
-                                        childNode.ImageIndex = 0x2c;
-                                        childNode.SelectedImageIndex = 0x2c;
+                                        childNode.ImageIndex = 44;
+                                        childNode.SelectedImageIndex = 44;
                                         break;
 
                                     case clsInstance.InstanceChanged.Resized:
-                                        childNode.ImageIndex = 0x2e;
-                                        childNode.SelectedImageIndex = 0x2e;
+                                        childNode.ImageIndex = 46;
+                                        childNode.SelectedImageIndex = 46;
                                         break;
 
                                     case clsInstance.InstanceChanged.Modified:
-                                        childNode.ImageIndex = 0x13;
-                                        childNode.SelectedImageIndex = 0x13;
+                                        childNode.ImageIndex = 19;
+                                        childNode.SelectedImageIndex = 19;
                                         break;
 
                                     default:
-                                        childNode.ImageIndex = 0x13;
-                                        childNode.SelectedImageIndex = 0x13;
+                                        childNode.ImageIndex = 19;
+                                        childNode.SelectedImageIndex = 19;
                                         break;
                                 }
                                 break;
@@ -237,13 +237,13 @@ namespace cwUDTTree
                     }
                     else if (obj.IsFilteredOut())
                     {
-                        childNode.ImageIndex = 0x14;
-                        childNode.SelectedImageIndex = 0x14;
+                        childNode.ImageIndex = 20;
+                        childNode.SelectedImageIndex = 20;
                     }
                     else
                     {
-                        childNode.ImageIndex = 0x13;
-                        childNode.SelectedImageIndex = 0x13;
+                        childNode.ImageIndex = 19;
+                        childNode.SelectedImageIndex = 19;
                     }
                     if (refreshNames)
                     {
@@ -272,18 +272,18 @@ namespace cwUDTTree
                     // The header icon depends only on filtering, even in revision mode.
                     if (objCurrentRevision.objECAD.Boards[0].AreAllTracesFilteredOut())
                     {
-                        childnode.ImageIndex = 0x1d;
-                        childnode.SelectedImageIndex = 0x1d;
+                        childnode.ImageIndex = 29;
+                        childnode.SelectedImageIndex = 29;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x15;
-                        childnode.SelectedImageIndex = 0x15;
+                        childnode.ImageIndex = 21;
+                        childnode.SelectedImageIndex = 21;
                     }
                     if (refreshNames)
                     {
-                        childnode.Text = cwLanguage.clsLanguage.langStr(0x250) + " (" + objCurrentRevision.objECAD.Boards[0].nTraces.ToString() + ")";
-                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(0x250) + " (" + objCurrentRevision.objECAD.Boards[0].nTraces.ToString() + ")";
+                        childnode.Text = cwLanguage.clsLanguage.langStr(592) + " (" + objCurrentRevision.objECAD.Boards[0].nTraces.ToString() + ")";
+                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(592) + " (" + objCurrentRevision.objECAD.Boards[0].nTraces.ToString() + ")";
                     }
                 }
                 else
@@ -295,30 +295,30 @@ namespace cwUDTTree
                         switch (objCurrentRevision.objECAD.Boards[0].Traces[cpt - 1].Instances[0].Status)
                         {
                             case clsInstance.RevisionStatus.Added:
-                                childnode.ImageIndex = 0x16;
-                                childnode.SelectedImageIndex = 0x16;
+                                childnode.ImageIndex = 22;
+                                childnode.SelectedImageIndex = 22;
                                 break;
 
                             case clsInstance.RevisionStatus.Deleted:
-                                childnode.ImageIndex = 0x16;
-                                childnode.SelectedImageIndex = 0x16;
+                                childnode.ImageIndex = 22;
+                                childnode.SelectedImageIndex = 22;
                                 break;
 
                             default:
-                                childnode.ImageIndex = 0x16;
-                                childnode.SelectedImageIndex = 0x16;
+                                childnode.ImageIndex = 22;
+                                childnode.SelectedImageIndex = 22;
                                 break;
                         }
                     }
                     else if (objCurrentRevision.objECAD.Boards[0].Traces[cpt - 1].IsFilteredOut())
                     {
-                        childnode.ImageIndex = 0x1e;
-                        childnode.SelectedImageIndex = 0x1e;
+                        childnode.ImageIndex = 30;
+                        childnode.SelectedImageIndex = 30;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x16;
-                        childnode.SelectedImageIndex = 0x16;
+                        childnode.ImageIndex = 22;
+                        childnode.SelectedImageIndex = 22;
                     }
                     // Comparing first avoids rewriting a node whose name already matches. Text and
                     // tooltip are changed together.
@@ -348,18 +348,18 @@ namespace cwUDTTree
                     // The header icon depends only on filtering, even in revision mode.
                     if (objCurrentRevision.objECAD.Boards[0].AreAllPadsFilteredOut())
                     {
-                        childnode.ImageIndex = 0x1f;
-                        childnode.SelectedImageIndex = 0x1f;
+                        childnode.ImageIndex = 31;
+                        childnode.SelectedImageIndex = 31;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x17;
-                        childnode.SelectedImageIndex = 0x17;
+                        childnode.ImageIndex = 23;
+                        childnode.SelectedImageIndex = 23;
                     }
                     if (refreshNames)
                     {
-                        childnode.Text = cwLanguage.clsLanguage.langStr(0x251) + " (" + objCurrentRevision.objECAD.Boards[0].nPads.ToString() + ")";
-                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(0x251) + " (" + objCurrentRevision.objECAD.Boards[0].nPads.ToString() + ")";
+                        childnode.Text = cwLanguage.clsLanguage.langStr(593) + " (" + objCurrentRevision.objECAD.Boards[0].nPads.ToString() + ")";
+                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(593) + " (" + objCurrentRevision.objECAD.Boards[0].nPads.ToString() + ")";
                     }
                 }
                 else
@@ -371,30 +371,30 @@ namespace cwUDTTree
                         switch (objCurrentRevision.objECAD.Boards[0].Pads[cpt - 1].Instances[0].Status)
                         {
                             case clsInstance.RevisionStatus.Added:
-                                childnode.ImageIndex = 0x18;
-                                childnode.SelectedImageIndex = 0x18;
+                                childnode.ImageIndex = 24;
+                                childnode.SelectedImageIndex = 24;
                                 break;
 
                             case clsInstance.RevisionStatus.Deleted:
-                                childnode.ImageIndex = 0x18;
-                                childnode.SelectedImageIndex = 0x18;
+                                childnode.ImageIndex = 24;
+                                childnode.SelectedImageIndex = 24;
                                 break;
 
                             default:
-                                childnode.ImageIndex = 0x18;
-                                childnode.SelectedImageIndex = 0x18;
+                                childnode.ImageIndex = 24;
+                                childnode.SelectedImageIndex = 24;
                                 break;
                         }
                     }
                     else if (objCurrentRevision.objECAD.Boards[0].Pads[cpt - 1].IsFilteredOut())
                     {
-                        childnode.ImageIndex = 0x20;
-                        childnode.SelectedImageIndex = 0x20;
+                        childnode.ImageIndex = 32;
+                        childnode.SelectedImageIndex = 32;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x18;
-                        childnode.SelectedImageIndex = 0x18;
+                        childnode.ImageIndex = 24;
+                        childnode.SelectedImageIndex = 24;
                     }
                     if (refreshNames && (childnode.Text != objCurrentRevision.objECAD.Boards[0].Pads[cpt - 1].Name))
                     {
@@ -422,18 +422,18 @@ namespace cwUDTTree
                 {
                     if (objCurrentRevision.objECAD.Boards[0].AreAllViasFilteredOut())
                     {
-                        childnode.ImageIndex = 0x4a;
-                        childnode.SelectedImageIndex = 0x4a;
+                        childnode.ImageIndex = 74;
+                        childnode.SelectedImageIndex = 74;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x49;
-                        childnode.SelectedImageIndex = 0x49;
+                        childnode.ImageIndex = 73;
+                        childnode.SelectedImageIndex = 73;
                     }
                     if (refreshNames)
                     {
-                        childnode.Text = cwLanguage.clsLanguage.langStr(0x5e4) + " (" + objCurrentRevision.objECAD.Boards[0].nVias.ToString() + ")";
-                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(0x5e4) + " (" + objCurrentRevision.objECAD.Boards[0].nVias.ToString() + ")";
+                        childnode.Text = cwLanguage.clsLanguage.langStr(1508) + " (" + objCurrentRevision.objECAD.Boards[0].nVias.ToString() + ")";
+                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(1508) + " (" + objCurrentRevision.objECAD.Boards[0].nVias.ToString() + ")";
                     }
                 }
                 else
@@ -445,30 +445,30 @@ namespace cwUDTTree
                         switch (objCurrentRevision.objECAD.Boards[0].Vias[cpt - 1].Instances[0].Status)
                         {
                             case clsInstance.RevisionStatus.Added:
-                                childnode.ImageIndex = 0x49;
-                                childnode.SelectedImageIndex = 0x49;
+                                childnode.ImageIndex = 73;
+                                childnode.SelectedImageIndex = 73;
                                 break;
 
                             case clsInstance.RevisionStatus.Deleted:
-                                childnode.ImageIndex = 0x49;
-                                childnode.SelectedImageIndex = 0x49;
+                                childnode.ImageIndex = 73;
+                                childnode.SelectedImageIndex = 73;
                                 break;
 
                             default:
-                                childnode.ImageIndex = 0x49;
-                                childnode.SelectedImageIndex = 0x49;
+                                childnode.ImageIndex = 73;
+                                childnode.SelectedImageIndex = 73;
                                 break;
                         }
                     }
                     else if (objCurrentRevision.objECAD.Boards[0].Vias[cpt - 1].IsFilteredOut())
                     {
-                        childnode.ImageIndex = 0x4a;
-                        childnode.SelectedImageIndex = 0x4a;
+                        childnode.ImageIndex = 74;
+                        childnode.SelectedImageIndex = 74;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x49;
-                        childnode.SelectedImageIndex = 0x49;
+                        childnode.ImageIndex = 73;
+                        childnode.SelectedImageIndex = 73;
                     }
                     if (refreshNames && (childnode.Text != objCurrentRevision.objECAD.Boards[0].Vias[cpt - 1].Name))
                     {
@@ -495,18 +495,18 @@ namespace cwUDTTree
                 {
                     if (objCurrentRevision.objECAD.Boards[0].AreAllFilledAreasFilteredOut())
                     {
-                        childnode.ImageIndex = 0x21;
-                        childnode.SelectedImageIndex = 0x21;
+                        childnode.ImageIndex = 33;
+                        childnode.SelectedImageIndex = 33;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x19;
-                        childnode.SelectedImageIndex = 0x19;
+                        childnode.ImageIndex = 25;
+                        childnode.SelectedImageIndex = 25;
                     }
                     if (refreshNames)
                     {
-                        childnode.Text = cwLanguage.clsLanguage.langStr(0x252) + " (" + objCurrentRevision.objECAD.Boards[0].nFilledAreas.ToString() + ")";
-                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(0x252) + " (" + objCurrentRevision.objECAD.Boards[0].nFilledAreas.ToString() + ")";
+                        childnode.Text = cwLanguage.clsLanguage.langStr(594) + " (" + objCurrentRevision.objECAD.Boards[0].nFilledAreas.ToString() + ")";
+                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(594) + " (" + objCurrentRevision.objECAD.Boards[0].nFilledAreas.ToString() + ")";
                     }
                 }
                 else
@@ -518,30 +518,30 @@ namespace cwUDTTree
                         switch (objCurrentRevision.objECAD.Boards[0].FilledAreas[cpt - 1].Instances[0].Status)
                         {
                             case clsInstance.RevisionStatus.Added:
-                                childnode.ImageIndex = 0x1a;
-                                childnode.SelectedImageIndex = 0x1a;
+                                childnode.ImageIndex = 26;
+                                childnode.SelectedImageIndex = 26;
                                 break;
 
                             case clsInstance.RevisionStatus.Deleted:
-                                childnode.ImageIndex = 0x1a;
-                                childnode.SelectedImageIndex = 0x1a;
+                                childnode.ImageIndex = 26;
+                                childnode.SelectedImageIndex = 26;
                                 break;
 
                             default:
-                                childnode.ImageIndex = 0x1a;
-                                childnode.SelectedImageIndex = 0x1a;
+                                childnode.ImageIndex = 26;
+                                childnode.SelectedImageIndex = 26;
                                 break;
                         }
                     }
                     else if (objCurrentRevision.objECAD.Boards[0].FilledAreas[cpt - 1].IsFilteredOut())
                     {
-                        childnode.ImageIndex = 0x22;
-                        childnode.SelectedImageIndex = 0x22;
+                        childnode.ImageIndex = 34;
+                        childnode.SelectedImageIndex = 34;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x1a;
-                        childnode.SelectedImageIndex = 0x1a;
+                        childnode.ImageIndex = 26;
+                        childnode.SelectedImageIndex = 26;
                     }
                     // Only the text is compared and replaced here; the item tooltip is not
                     // touched.
@@ -570,31 +570,31 @@ namespace cwUDTTree
                 {
                     if (objCurrentRevision.objECAD.Boards[0].AreAllNotesFiltered())
                     {
-                        childnode.ImageIndex = 0x24;
-                        childnode.SelectedImageIndex = 0x24;
+                        childnode.ImageIndex = 36;
+                        childnode.SelectedImageIndex = 36;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x23;
-                        childnode.SelectedImageIndex = 0x23;
+                        childnode.ImageIndex = 35;
+                        childnode.SelectedImageIndex = 35;
                     }
                     if (refreshNames)
                     {
-                        childnode.Text = cwLanguage.clsLanguage.langStr(0x253) + " (" + objCurrentRevision.objECAD.Boards[0].nNotes.ToString() + ")";
-                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(0x253) + " (" + objCurrentRevision.objECAD.Boards[0].nNotes.ToString() + ")";
+                        childnode.Text = cwLanguage.clsLanguage.langStr(595) + " (" + objCurrentRevision.objECAD.Boards[0].nNotes.ToString() + ")";
+                        childnode.ToolTipText = cwLanguage.clsLanguage.langStr(595) + " (" + objCurrentRevision.objECAD.Boards[0].nNotes.ToString() + ")";
                     }
                 }
                 else
                 {
                     if (objCurrentRevision.objECAD.Boards[0].Notes[cpt - 1].IsFilteredOut())
                     {
-                        childnode.ImageIndex = 0x24;
-                        childnode.SelectedImageIndex = 0x24;
+                        childnode.ImageIndex = 36;
+                        childnode.SelectedImageIndex = 36;
                     }
                     else
                     {
-                        childnode.ImageIndex = 0x23;
-                        childnode.SelectedImageIndex = 0x23;
+                        childnode.ImageIndex = 35;
+                        childnode.SelectedImageIndex = 35;
                     }
                     // Notes are labelled with their Text instead of a name. The comparison skips
                     // rewriting unchanged nodes.
@@ -621,19 +621,19 @@ namespace cwUDTTree
         {
             try
             {
-                string[] strArray = TagIn.Split(new char[] { ',' });
+                string[] tagFields = TagIn.Split(new char[] { ',' });
                 // Fields are assigned as they are parsed. On failure, the ref outputs parsed
                 // before the bad field already hold new values even though false is returned.
-                rev = Convert.ToInt32(strArray[0]);
+                rev = Convert.ToInt32(tagFields[0]);
                 // extr is written only when a fifth field is present. With four fields, the
                 // caller's value passes through unchanged.
-                if (strArray.Length == 5)
+                if (tagFields.Length == 5)
                 {
-                    extr = Convert.ToInt32(strArray[4]);
+                    extr = Convert.ToInt32(tagFields[4]);
                 }
-                node = strArray[1];
-                cpt = Convert.ToInt32(strArray[2]);
-                inst = Convert.ToInt32(strArray[3]);
+                node = tagFields[1];
+                cpt = Convert.ToInt32(tagFields[2]);
+                inst = Convert.ToInt32(tagFields[3]);
                 return true;
             }
             catch
@@ -647,11 +647,11 @@ namespace cwUDTTree
         {
             try
             {
-                int num;
-                string str;
-                int num3;
-                int num4;
-                int num5 = 0;
+                int rev;
+                string nodeType;
+                int cpt;
+                int inst;
+                int extr = 0;
                 // The selection is cleared first, so the given nodes replace the selection rather
                 // than add to it. If parsing fails partway, the selection holds only the nodes
                 // handled before the failure.
@@ -663,18 +663,18 @@ namespace cwUDTTree
                     {
                         // This uses the same tag layout as GetInfoFromTag: revision, node, cpt,
                         // instance and an optional fifth value, 0 when it is absent.
-                        string[] strArray = current.Tag.ToString().Split(new char[] { ',' });
-                        num = Convert.ToInt32(strArray[0]);
-                        str = strArray[1];
-                        num3 = Convert.ToInt32(strArray[2]);
-                        num4 = Convert.ToInt32(strArray[3]);
-                        if (strArray.Length == 5)
+                        string[] tagFields = current.Tag.ToString().Split(new char[] { ',' });
+                        rev = Convert.ToInt32(tagFields[0]);
+                        nodeType = tagFields[1];
+                        cpt = Convert.ToInt32(tagFields[2]);
+                        inst = Convert.ToInt32(tagFields[3]);
+                        if (tagFields.Length == 5)
                         {
-                            num5 = Convert.ToInt32(strArray[4]);
+                            extr = Convert.ToInt32(tagFields[4]);
                         }
                         else
-                            num5 = 0;
-                        this.objRevisions.AddSelectedItem(num, str, num3, num4, num5);
+                            extr = 0;
+                        this.objRevisions.AddSelectedItem(rev, nodeType, cpt, inst, extr);
                     }
                 }
                 return true;
