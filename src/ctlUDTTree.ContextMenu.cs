@@ -24,9 +24,9 @@ namespace cwUDTTree
             // Filled from the selected node's tag string by GetInfoFromTag. The 0 and empty
             // defaults apply only if the tag does not set them.
             int Revision = 0;
-            string lDataType = "";
-            int instIndex = 0;
-            int parentCompIndex = 0;
+            string nodeType = "";
+            int itemIndex = 0;
+            int instanceIndex = 0;
             int extrusionIndex = 0;
 
             if (visibleTreeView != null)
@@ -43,10 +43,10 @@ namespace cwUDTTree
                     }
                     else
                     {
-                        // Display mode 2 relabels build-in and hides filtering and association
+                        // Viewer mode relabels build-in and hides filtering and association
                         // completely. In other modes filtering is hidden only while revisions are
                         // shown.
-                        if (lDisplayMode == 2)
+                        if (lDisplayMode == (byte)clsSelectionManager.DisplayMode.cwViewer)
                         {
                             mnuBuildinCAD.Text = langStr(1026);
                             mnuFilterIn.Visible = false;
@@ -97,12 +97,12 @@ namespace cwUDTTree
                     // call. The tag of the focused node alone decides the filter texts.
                     if (objRevisions.nSelectedItems > 1)
                     {
-                        GetInfoFromTag(Convert.ToString(visibleTreeView.SelectedNode.Tag), ref Revision, ref lDataType, ref instIndex, ref parentCompIndex, ref extrusionIndex);
-                        // On layer nodes, instIndex 0 is the layer collection and gets plural
+                        GetInfoFromTag(Convert.ToString(visibleTreeView.SelectedNode.Tag), ref Revision, ref nodeType, ref itemIndex, ref instanceIndex, ref extrusionIndex);
+                        // On layer nodes, itemIndex 0 is the layer collection and gets plural
                         // texts. A single layer gets its own texts.
-                        if (lDataType == "LY")
+                        if (nodeType == "LY")
                         {
-                            if (instIndex == 0)
+                            if (itemIndex == 0)
                             {
                                 mnuFilterOut.Text = langStr(1562);
                                 mnuFilterIn.Text = langStr(1563);
@@ -167,7 +167,7 @@ namespace cwUDTTree
                         return;
                     }
 
-                    GetInfoFromTag(Convert.ToString(visibleTreeView.SelectedNode.Tag), ref Revision, ref lDataType, ref instIndex, ref parentCompIndex, ref extrusionIndex);
+                    GetInfoFromTag(Convert.ToString(visibleTreeView.SelectedNode.Tag), ref Revision, ref nodeType, ref itemIndex, ref instanceIndex, ref extrusionIndex);
                     // Revision actions only make sense with more than one revision and with
                     // revisions shown. Otherwise they are hidden and build-in, where the
                     // application type offers it, is shown in their place, so the two groups are
@@ -212,7 +212,7 @@ namespace cwUDTTree
                     // The edit-ref-designator item is turned back on only in the "CO" case below.
                     mnuEditRefDesignator.Enabled = false;
 
-                    switch (lDataType)
+                    switch (nodeType)
                     {
                         case "ID":
                             // Board
@@ -232,7 +232,7 @@ namespace cwUDTTree
                             break;
                         case "LY":
                             // Layers
-                            if (instIndex == 0)
+                            if (itemIndex == 0)
                             {
                                 mnuFilterOut.Text = langStr(1562);
                                 mnuFilterIn.Text = langStr(1563);
@@ -345,10 +345,10 @@ namespace cwUDTTree
                                 mnuRejectChange.Enabled = false;
                                 mnuUndoChange.Enabled = false;
                             }
-                            // instIndex 0 is the board node itself: it can be built in but not
+                            // itemIndex 0 is the board node itself: it can be built in but not
                             // filtered. Other indexes are extrusions, which are addressed 1-based
                             // through extrusionIndex.
-                            if (instIndex == 0)
+                            if (itemIndex == 0)
                             {
                                 mnuFilterOut.Enabled = false;
                                 mnuFilterIn.Enabled = false;
@@ -414,21 +414,21 @@ namespace cwUDTTree
                             // below.
                             if (lShowRevisions)
                             {
-                                SetMenuForHoles(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].NonPlatedHoles, instIndex);
+                                SetMenuForHoles(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].NonPlatedHoles, itemIndex);
                             }
                             else
                             {
-                                SetMenuForHoles(objRevisions.latest.objECAD.Boards[0].NonPlatedHoles, instIndex);
+                                SetMenuForHoles(objRevisions.latest.objECAD.Boards[0].NonPlatedHoles, itemIndex);
                             }
                             break;
                         case "PH":
                             if (lShowRevisions)
                             {
-                                SetMenuForHoles(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].PlatedHoles, instIndex);
+                                SetMenuForHoles(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].PlatedHoles, itemIndex);
                             }
                             else
                             {
-                                SetMenuForHoles(objRevisions.latest.objECAD.Boards[0].PlatedHoles, instIndex);
+                                SetMenuForHoles(objRevisions.latest.objECAD.Boards[0].PlatedHoles, itemIndex);
                             }
                             break;
                         case "CO":
@@ -438,10 +438,10 @@ namespace cwUDTTree
                             cwUDTDEF.clsInstance.RevisionStatus RevisionStatus;
                             if (lShowRevisions)
                             {
-                                // instIndex 0 is the component collection, parentCompIndex 0 is a
+                                // itemIndex 0 is the component collection, instanceIndex 0 is a
                                 // single component, and anything else is one instance. Both
                                 // indexes are 1-based.
-                                if (instIndex == 0)
+                                if (itemIndex == 0)
                                 {
                                     // component collection
                                     RevisionStatus = objRevisions.Revisions[Revision - 2].AreAllComponentsAccepted();
@@ -461,10 +461,10 @@ namespace cwUDTTree
                                             break;
                                     }
                                 }
-                                else if (parentCompIndex == 0)
+                                else if (instanceIndex == 0)
                                 {
                                     // component itself
-                                    RevisionStatus = objRevisions.Revisions[Revision - 2].objECAD.Boards[0].Components[instIndex - 1].AreAllInstancesAccepted();
+                                    RevisionStatus = objRevisions.Revisions[Revision - 2].objECAD.Boards[0].Components[itemIndex - 1].AreAllInstancesAccepted();
                                     switch (RevisionStatus)
                                     {
                                         case cwUDTDEF.clsInstance.RevisionStatus.ACCEPTED: // all are accepted
@@ -478,7 +478,7 @@ namespace cwUDTTree
                                             break;
                                     }
                                 }
-                                else if (objRevisions.Revisions[Revision - 2].objECAD.Boards[0].Components[instIndex - 1].Instances[parentCompIndex - 1].Status == cwUDTDEF.clsInstance.RevisionStatus.UNKNOWN)
+                                else if (objRevisions.Revisions[Revision - 2].objECAD.Boards[0].Components[itemIndex - 1].Instances[instanceIndex - 1].Status == cwUDTDEF.clsInstance.RevisionStatus.UNKNOWN)
                                 {
                                     mnuAcceptChange.Enabled = true;
                                     mnuRejectChange.Enabled = true;
@@ -491,7 +491,7 @@ namespace cwUDTTree
 
                             }
                             // make sure componentCollection doesn't have the zoom menu enable
-                            if (instIndex == 0)
+                            if (itemIndex == 0)
                             {
                                 mnuZoomSelection.Enabled = false;
                                 mnuProperties.Enabled = true;
@@ -502,7 +502,7 @@ namespace cwUDTTree
                             }
                             else
                             {
-                                if (parentCompIndex == 0)
+                                if (instanceIndex == 0)
                                 {
                                     // single component
                                     if (lShowninCW)
@@ -520,7 +520,7 @@ namespace cwUDTTree
                                     // when an older revision is being viewed. Associate stays
                                     // enabled either way; disassociate needs a component that is
                                     // not BUILDNOTASSOCIATED.
-                                    if (objRevisions.latest.objECAD.Boards[0].Components[instIndex - 1].Buildstatus == clsBaseComponent.enmBuildStatus.BUILDNOTASSOCIATED)
+                                    if (objRevisions.latest.objECAD.Boards[0].Components[itemIndex - 1].Buildstatus == clsBaseComponent.enmBuildStatus.BUILDNOTASSOCIATED)
                                     {
                                         mnuDisassociate.Enabled = false;
                                         mnuAssociate.Enabled = true;
@@ -535,9 +535,9 @@ namespace cwUDTTree
                                 {
                                     // multi/panel
                                     mnuZoomSelection.Enabled = true;
-                                    // Panel or multi-board instances can only be built in while
-                                    // lDisplayMode is 2.
-                                    if (lDisplayMode == 2)
+                                    // Panel or multi-board instances can only be built in
+                                    // viewer mode.
+                                    if (lDisplayMode == (byte)clsSelectionManager.DisplayMode.cwViewer)
                                     {
                                         mnuBuildinCAD.Enabled = true;
                                     }
@@ -555,121 +555,121 @@ namespace cwUDTTree
                             // component keepout
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].CompKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].CompKeepOuts, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].CompKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].CompKeepOuts, Revision, itemIndex);
                             }
                             break;
                         case "RK":
                             // route keepout
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].RouteKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].RouteKeepOuts, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].RouteKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].RouteKeepOuts, Revision, itemIndex);
                             }
                             break;
                         case "VK":
                             // via keepout
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].ViaKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].ViaKeepOuts, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].ViaKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].ViaKeepOuts, Revision, itemIndex);
                             }
                             break;
                         case "TK":
                             // trace keepout
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].TraceKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].TraceKeepOuts, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].TraceKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].TraceKeepOuts, Revision, itemIndex);
                             }
                             break;
                         case "PK":
                             // test point keepout
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].TestPKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].TestPKeepOuts, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].TestPKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].TestPKeepOuts, Revision, itemIndex);
                             }
                             break;
                         case "SK":
                             // silkscreen keepout
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].SilkKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].SilkKeepOuts, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].SilkKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].SilkKeepOuts, Revision, itemIndex);
                             }
                             break;
                         case "HK":
                             // hole keepout
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].HoleKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].HoleKeepOuts, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].HoleKeepOuts, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].HoleKeepOuts, Revision, itemIndex);
                             }
                             break;
                         case "CI":
                             // component keepin
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].CompKeepIns, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].CompKeepIns, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].CompKeepIns, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].CompKeepIns, Revision, itemIndex);
                             }
                             break;
                         case "RI":
                             // route keepin
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].RouteKeepIns, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].RouteKeepIns, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].RouteKeepIns, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].RouteKeepIns, Revision, itemIndex);
                             }
                             break;
                         case "CG":
                             // component group
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].CompGroups, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].CompGroups, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].CompGroups, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].CompGroups, Revision, itemIndex);
                             }
                             break;
                         case "OO":
                             // other outline
                             if (lShowRevisions)
                             {
-                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].OtherOutlines, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.Revisions[Revision - 2].objECAD.Boards[0].OtherOutlines, Revision, itemIndex);
                             }
                             else
                             {
-                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].OtherOutlines, Revision, instIndex);
+                                SetMenuForKeepout(objRevisions.latest.objECAD.Boards[0].OtherOutlines, Revision, itemIndex);
                             }
                             break;
                         case "TR":
@@ -680,7 +680,7 @@ namespace cwUDTTree
                             mnuUndoChange.Enabled = false;
                             mnuAssociate.Enabled = false;
                             mnuDisassociate.Enabled = false;
-                            if (instIndex == 0)
+                            if (itemIndex == 0)
                             {
                                 mnuZoomSelection.Enabled = false; // not highlighted in CW
                             }
@@ -699,14 +699,14 @@ namespace cwUDTTree
                             mnuBuildinCAD.Enabled = false;
                             break;
                         case "PD":
-                            // poured dielectric
+                            // pad
                             mnuAcceptChange.Enabled = false;
                             mnuRejectChange.Enabled = false;
                             mnuAnimate.Enabled = false;
                             mnuUndoChange.Enabled = false;
                             mnuAssociate.Enabled = false;
                             mnuDisassociate.Enabled = false;
-                            if (instIndex == 0)
+                            if (itemIndex == 0)
                             {
                                 mnuZoomSelection.Enabled = false;  // can't select
                             }
@@ -725,14 +725,14 @@ namespace cwUDTTree
                             mnuBuildinCAD.Enabled = false;
                             break;
                         case "VA":
-                            // variations
+                            // via
                             mnuAcceptChange.Enabled = false;
                             mnuRejectChange.Enabled = false;
                             mnuAnimate.Enabled = false;
                             mnuUndoChange.Enabled = false;
                             mnuAssociate.Enabled = false;
                             mnuDisassociate.Enabled = false;
-                            if (instIndex == 0)
+                            if (itemIndex == 0)
                             {
                                 mnuZoomSelection.Enabled = false;   // can't select
                             }
@@ -751,14 +751,14 @@ namespace cwUDTTree
                             mnuBuildinCAD.Enabled = false;
                             break;
                         case "FA":
-                            // file attributes
+                            // filled area
                             mnuAcceptChange.Enabled = false;
                             mnuRejectChange.Enabled = false;
                             mnuAnimate.Enabled = false;
                             mnuUndoChange.Enabled = false;
                             mnuAssociate.Enabled = false;
                             mnuDisassociate.Enabled = false;
-                            if (instIndex == 0)
+                            if (itemIndex == 0)
                             {
                                 mnuZoomSelection.Enabled = false;   // can't select
                             }
@@ -777,7 +777,7 @@ namespace cwUDTTree
                             mnuBuildinCAD.Enabled = false;
                             break;
                         case "NN":
-                            // nodelist node
+                            // note
                             mnuAcceptChange.Enabled = false;
                             mnuRejectChange.Enabled = false;
                             mnuAnimate.Enabled = false;
@@ -807,7 +807,7 @@ namespace cwUDTTree
                     // Layer nodes keep the layer-specific texts set earlier. Every other type gets
                     // the generic texts back here, because a previous menu opening may have left
                     // the layer texts in place.
-                    if (!"LY".Equals(lDataType))
+                    if (!"LY".Equals(nodeType))
                     {
                         mnuFilterOut.Text = langStr(950);
                         mnuFilterIn.Text = langStr(951);
@@ -981,7 +981,7 @@ namespace cwUDTTree
                     }
                     mnuZoomSelection.Enabled = true;
                 }
-                else // colleciton
+                else // collection
                 {
                     if (AreAnyProposed(objHoles))
                     {
