@@ -45,9 +45,9 @@ namespace cwUDTTree
                             {
                                 // remember first extrusion is board, so subtract 1
                                 if (FilterOut == true)
-                                    ((clsBoardShape)rev.objECAD.Boards[0].Shape).Extrusions[extIndex - 1].FilterOut();
+                                    rev.objECAD.Boards[0].Shape.Extrusions[extIndex - 1].FilterOut();
                                 else
-                                    ((clsBoardShape)rev.objECAD.Boards[0].Shape).Extrusions[extIndex - 1].FilterIn();
+                                    rev.objECAD.Boards[0].Shape.Extrusions[extIndex - 1].FilterIn();
                             }
                             // Extrusion IDs 0 and 1 change nothing, but the board branch is still
                             // refreshed.
@@ -438,7 +438,7 @@ namespace cwUDTTree
                     objRevisions.AcceptRejectChange(elem, n - 2, cptID - 1, instID - 1, true, false, true, true);
             }
 
-            // regnerate tree
+            // regenerate tree
             RefreshTree("", false, false);
 
             if (DataMajorChange != null)
@@ -473,7 +473,7 @@ namespace cwUDTTree
                     objRevisions.AcceptRejectChange(elem, n - 2, cptID - 1, instID - 1, false, false, true, true);
             }
 
-            // regnerate tree
+            // regenerate tree
             RefreshTree("", false, false);
 
             // Unlike accept, reject does not raise DataMajorChange.
@@ -533,19 +533,19 @@ namespace cwUDTTree
         private void tvECAD_BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
             int n = 0;
-            string s = "";
+            string nodeType = "";
             int cptID = 0, instID = 0, extrudeID = 0;
 
             if (e.Node.Tag != null)
-                GetInfoFromTag(e.Node.Tag.ToString(), ref n, ref s, ref cptID, ref instID, ref extrudeID);
+                GetInfoFromTag(e.Node.Tag.ToString(), ref n, ref nodeType, ref cptID, ref instID, ref extrudeID);
             // Only three kinds of label can be edited, and only in the latest data, where the
             // edit is stored: a component instance, or a single non-plated or plated hole. Every
             // other label edit, and one on a node with no tag, is cancelled.
-            if ((s == "CO") && (instID > 0) && (n < 2))
+            if ((nodeType == "CO") && (instID > 0) && (n < 2))
                 return;
-            else if ((s == "NH") && (cptID > 0) && (n < 2))
+            else if ((nodeType == "NH") && (cptID > 0) && (n < 2))
                 return;
-            else if ((s == "PH") && (cptID > 0) && (n < 2))
+            else if ((nodeType == "PH") && (cptID > 0) && (n < 2))
                 return;
             else
                 e.CancelEdit = true;
@@ -553,27 +553,27 @@ namespace cwUDTTree
 
         private void tvECAD_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
-            string s = null;
+            string label = null;
             try
             {
                 // e.Label is null when the edit ends with no change, and then nothing is done.
                 if (e.Label != null)
                 {
                     int n = 0, cptID = 0, instID = 0, extrudeID = 0;
-                    string s2 = "";
-                    GetInfoFromTag(System.Convert.ToString(e.Node.Tag), ref n, ref s2, ref cptID, ref instID, ref extrudeID);
+                    string nodeType = "";
+                    GetInfoFromTag(System.Convert.ToString(e.Node.Tag), ref n, ref nodeType, ref cptID, ref instID, ref extrudeID);
 
                     // The upper-cased text is what gets stored.
-                    s = e.Label.ToUpper();
-                    if (!String.IsNullOrEmpty(s)) {
-                        if (s2 == "CO")
+                    label = e.Label.ToUpper();
+                    if (!String.IsNullOrEmpty(label)) {
+                        if (nodeType == "CO")
                         {
                             // A designator should be one letter followed by digits, at least two
                             // characters long. For example, "R12" passes, while "R" or "12R" asks
                             // for confirmation. Answering Yes keeps the unusual name.
-                            if ((!System.Text.RegularExpressions.Regex.IsMatch(s, "^[A-Z][0-9]*$")) || (s.Length < 2))
+                            if ((!System.Text.RegularExpressions.Regex.IsMatch(label, "^[A-Z][0-9]*$")) || (label.Length < 2))
                             {
-                                if (MessageBoxEx.Show(this, clsLanguage.langStr(1112, ref s), "CircuitWorks", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+                                if (MessageBoxEx.Show(this, clsLanguage.langStr(1112, ref label), "CircuitWorks", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                                 {
                                     // Allow the edit to be aborted by setting this flag
                                     e.CancelEdit = true;
@@ -581,22 +581,22 @@ namespace cwUDTTree
                                 }
                             }
                             // Update ECAD data structure
-                            this.objRevisions.latest.objECAD.Boards[0].Components[cptID - 1].Instances[instID - 1].RefDes = s;
+                            this.objRevisions.latest.objECAD.Boards[0].Components[cptID - 1].Instances[instID - 1].RefDes = label;
 
                             // call subscriber to update
                             if (NodeChanged != null)
-                                NodeChanged(n, s2, cptID, instID);
+                                NodeChanged(n, nodeType, cptID, instID);
                         }
-                        else if (s2 == "NH")
+                        else if (nodeType == "NH")
                         {
                             // Update ECAD data structure
-                            this.objRevisions.latest.objECAD.Boards[0].NonPlatedHoles[cptID - 1].customName = s;
+                            this.objRevisions.latest.objECAD.Boards[0].NonPlatedHoles[cptID - 1].customName = label;
                             UpdateHoleNames();
                         }
-                        else if (s2 == "PH")
+                        else if (nodeType == "PH")
                         {
                             // Update ECAD data structure
-                            this.objRevisions.latest.objECAD.Boards[0].PlatedHoles[cptID - 1].customName = s;
+                            this.objRevisions.latest.objECAD.Boards[0].PlatedHoles[cptID - 1].customName = label;
                             UpdateHoleNames();
                         }
                     }
@@ -620,7 +620,7 @@ namespace cwUDTTree
         // ******************************************************************
         // TREE EVENT HANDLING
         // ******************************************************************
-        // handle key events with the tree, only used by tvECAD since tvNETLIST does not support F3/Shift F3
+        // handle key events with the tree: only tvECAD steps through the Go To results with F3/Shift F3
         private void tvECAD_KeyUp(object sender, KeyEventArgs e)
         {
             try
@@ -628,13 +628,13 @@ namespace cwUDTTree
                 // F3 steps forward and Shift+F3 steps back through the results held by frmFind.
                 if (e.KeyCode == Keys.F3)
                 {
-                    TreeNode tv = null;
+                    TreeNode resultNode = null;
                     if (e.Modifiers == Keys.Shift)
-                        tv = frmFind.GetPreviousResult();
+                        resultNode = frmFind.GetPreviousResult();
                     else
-                        tv = frmFind.GetNextResult();
-                    if (tv != null)
-                        tvECAD.SelectedNode = tv;
+                        resultNode = frmFind.GetNextResult();
+                    if (resultNode != null)
+                        tvECAD.SelectedNode = resultNode;
                 }
             }
             catch (Exception) { }
@@ -853,7 +853,7 @@ namespace cwUDTTree
             // The selected-item list in objRevisions is rebuilt from m_selectedNodes on every repaint, in
             // collection order.
             objRevisions.ClearSelectedItems();
-            int n; string s; int cptID, instID, extrudeID;
+            int rev; string nodeType; int cptID, instID, extrudeID;
 
             foreach (TreeNode tn in m_selectedNodes)
             {
@@ -864,18 +864,18 @@ namespace cwUDTTree
                 if (tn.Tag != null)
                 {
                     // Tags read "revision,type,component,instance[,extrude]". For example,
-                    // "3,CO,2,1" gives n = 3, s = "CO", cptID = 2, instID = 1 and extrudeID = 0.
+                    // "3,CO,2,1" gives rev = 3, nodeType = "CO", cptID = 2, instID = 1 and extrudeID = 0.
                     // Nodes without a tag are highlighted but never recorded.
-                    String[] stags = tn.Tag.ToString().Split(',');
-                    n = System.Convert.ToInt32(stags[0]);
-                    s = stags[1];
-                    cptID = System.Convert.ToInt32(stags[2]);
-                    instID = System.Convert.ToInt32(stags[3]);
-                    if (stags.Length == 5)
-                        extrudeID = System.Convert.ToInt32(stags[4]);
+                    String[] tagFields = tn.Tag.ToString().Split(',');
+                    rev = System.Convert.ToInt32(tagFields[0]);
+                    nodeType = tagFields[1];
+                    cptID = System.Convert.ToInt32(tagFields[2]);
+                    instID = System.Convert.ToInt32(tagFields[3]);
+                    if (tagFields.Length == 5)
+                        extrudeID = System.Convert.ToInt32(tagFields[4]);
                     else
                         extrudeID = 0;
-                    this.objRevisions.AddSelectedItem(n, s, cptID, instID, extrudeID);
+                    this.objRevisions.AddSelectedItem(rev, nodeType, cptID, instID, extrudeID);
                 }
 
             }
