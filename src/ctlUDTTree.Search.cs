@@ -14,7 +14,7 @@ namespace cwUDTTree
     {
 
 
-        #region "Class Level Objects"
+        #region "Filtered Tree"
 
         /// <summary>
         /// Rebuilds the tree under rootNode into tvECADFiltered, keeping only entries whose text
@@ -35,11 +35,10 @@ namespace cwUDTTree
                 TreeNode childNode = new TreeNode();
                 TreeNode grandChildNode = new TreeNode();
                 TreeNode greatGrandChildNode = new TreeNode();
-                TreeNode newNode = new TreeNode();
 
                 // Clone copies the whole subtree, so the children are cleared to leave the root as
                 // the only starting node. Every ancestor clone below is cleared the same way.
-                newNode = (TreeNode)rootNode.Clone();
+                TreeNode newNode = (TreeNode)rootNode.Clone();
                 newNode.Nodes.Clear();
 
                 if (newNode != null)
@@ -82,7 +81,6 @@ namespace cwUDTTree
                                             {
                                                 if (!parentNodeAdded)
                                                 {
-                                                    parentNode = new TreeNode();
                                                     parentNode = (TreeNode)n.Clone();
                                                     parentNode.BackColor = backcolour;
                                                     parentNode.ForeColor = ForeColor;
@@ -92,7 +90,6 @@ namespace cwUDTTree
                                                 }
                                                 if (!childNodeAdded)
                                                 {
-                                                    childNode = new TreeNode();
                                                     childNode = (TreeNode)node.Clone();
                                                     childNode.BackColor = backcolour;
                                                     childNode.ForeColor = ForeColor;
@@ -103,7 +100,6 @@ namespace cwUDTTree
 
                                                 if (!grandChildNodeAdded)
                                                 {
-                                                    grandChildNode = new TreeNode();
                                                     grandChildNode = (TreeNode)nodeGC.Clone();
                                                     grandChildNode.BackColor = backcolour;
                                                     grandChildNode.ForeColor = ForeColor;
@@ -114,7 +110,6 @@ namespace cwUDTTree
 
                                                 // This clone is not cleared, so any levels below a
                                                 // matching great-grandchild come along whole.
-                                                greatGrandChildNode = new TreeNode();
                                                 greatGrandChildNode = (TreeNode)nodeGGC.Clone();
                                                 greatGrandChildNode.BackColor = backcolour;
                                                 greatGrandChildNode.ForeColor = ForeColor;
@@ -124,7 +119,6 @@ namespace cwUDTTree
                                             {
                                                 if (!parentNodeAdded)
                                                 {
-                                                    parentNode = new TreeNode();
                                                     parentNode = (TreeNode)n.Clone();
                                                     parentNode.BackColor = backcolour;
                                                     parentNode.ForeColor = ForeColor;
@@ -134,7 +128,6 @@ namespace cwUDTTree
                                                 }
                                                 if (!childNodeAdded)
                                                 {
-                                                    childNode = new TreeNode();
                                                     childNode = (TreeNode)node.Clone();
                                                     childNode.BackColor = backcolour;
                                                     childNode.ForeColor = ForeColor;
@@ -145,7 +138,6 @@ namespace cwUDTTree
 
                                                 if (!grandChildNodeAdded)
                                                 {
-                                                    grandChildNode = new TreeNode();
                                                     grandChildNode = (TreeNode)nodeGC.Clone();
                                                     grandChildNode.BackColor = backcolour;
                                                     grandChildNode.ForeColor = ForeColor;
@@ -158,7 +150,6 @@ namespace cwUDTTree
                                             {
                                                 if (!parentNodeAdded)
                                                 {
-                                                    parentNode = new TreeNode();
                                                     parentNode = (TreeNode)n.Clone();
                                                     parentNode.BackColor = backcolour;
                                                     parentNode.ForeColor = ForeColor;
@@ -168,7 +159,6 @@ namespace cwUDTTree
                                                 }
                                                 if (!childNodeAdded)
                                                 {
-                                                    childNode = new TreeNode();
                                                     childNode = (TreeNode)node.Clone();
                                                     childNode.BackColor = backcolour;
                                                     childNode.ForeColor = ForeColor;
@@ -179,7 +169,6 @@ namespace cwUDTTree
                                             }
                                             else if (n.Text.ToUpper().Contains(searchString.ToUpper()) & !parentNodeAdded)
                                             {
-                                                parentNode = new TreeNode();
                                                 parentNode = (TreeNode)n.Clone();
                                                 parentNode.BackColor = backcolour;
                                                 parentNode.ForeColor = ForeColor;
@@ -199,7 +188,6 @@ namespace cwUDTTree
                                         {
                                             if (!parentNodeAdded)
                                             {
-                                                parentNode = new TreeNode();
                                                 parentNode = (TreeNode)n.Clone();
                                                 parentNode.BackColor = backcolour;
                                                 parentNode.ForeColor = ForeColor;
@@ -209,7 +197,6 @@ namespace cwUDTTree
                                             }
                                             if (!childNodeAdded)
                                             {
-                                                childNode = new TreeNode();
                                                 childNode = (TreeNode)node.Clone();
                                                 childNode.BackColor = backcolour;
                                                 childNode.ForeColor = ForeColor;
@@ -218,7 +205,6 @@ namespace cwUDTTree
                                                 childNodeAdded = true;
                                             }
 
-                                            grandChildNode = new TreeNode();
                                             grandChildNode = (TreeNode)nodeGC.Clone();
                                             grandChildNode.BackColor = backcolour;
                                             grandChildNode.ForeColor = ForeColor;
@@ -228,7 +214,6 @@ namespace cwUDTTree
                                         {
                                             if (!parentNodeAdded)
                                             {
-                                                parentNode = new TreeNode();
                                                 parentNode = (TreeNode)n.Clone();
                                                 parentNode.BackColor = backcolour;
                                                 parentNode.ForeColor = ForeColor;
@@ -238,7 +223,6 @@ namespace cwUDTTree
                                             }
                                             if (!childNodeAdded)
                                             {
-                                                childNode = new TreeNode();
                                                 childNode = (TreeNode)node.Clone();
                                                 childNode.BackColor = backcolour;
                                                 childNode.ForeColor = ForeColor;
@@ -249,7 +233,6 @@ namespace cwUDTTree
                                         }
                                         else if (n.Text.ToUpper().Contains(searchString.ToUpper()) & !parentNodeAdded)
                                         {
-                                            parentNode = new TreeNode();
                                             parentNode = (TreeNode)n.Clone();
                                             parentNode.BackColor = backcolour;
                                             parentNode.ForeColor = ForeColor;
@@ -268,7 +251,6 @@ namespace cwUDTTree
                                 {
                                     if (!parentNodeAdded)
                                     {
-                                        parentNode = new TreeNode();
                                         parentNode = (TreeNode)n.Clone();
                                         parentNode.BackColor = backcolour;
                                         parentNode.ForeColor = ForeColor;
@@ -277,7 +259,6 @@ namespace cwUDTTree
                                         parentNodeAdded = true;
                                     }
 
-                                    childNode = new TreeNode();
                                     childNode = (TreeNode)node.Clone();
                                     childNode.BackColor = backcolour;
                                     childNode.ForeColor = ForeColor;
@@ -285,7 +266,6 @@ namespace cwUDTTree
                                 }
                                 else if (n.Text.ToUpper().Contains(searchString.ToUpper()) & !parentNodeAdded)
                                 {
-                                    parentNode = new TreeNode();
                                     parentNode = (TreeNode)n.Clone();
                                     parentNode.BackColor = backcolour;
                                     parentNode.ForeColor = ForeColor;
@@ -590,18 +570,18 @@ namespace cwUDTTree
         }
 
         /// <summary>
-        /// Searches depth-first from NodeInFMT for nodes whose Tag equals the Tag of the filtered
+        /// Searches depth-first from nodeIn for nodes whose Tag equals the Tag of the filtered
         /// selection. The search does not descend below a match, but it does go on through that
         /// node's siblings. If several nodes share the Tag, the last one visited stays selected. A
         /// node with a null Tag throws here, and the caller's catch reports it.
         /// </summary>
-        private void RecursivelyFindSelectedNode(TreeNode NodeInFMT)
+        private void RecursivelyFindSelectedNode(TreeNode nodeIn)
         {
             // Compare the actual UDT of the node rather than its text, to eliminate duplicates of the same entity
             // that exist in different locations of the hierarchy
-            if (NodeInFMT.Tag.Equals(tvECADFiltered.SelectedNode.Tag))
+            if (nodeIn.Tag.Equals(tvECADFiltered.SelectedNode.Tag))
             {
-                tvECAD.SelectedNode = NodeInFMT;
+                tvECAD.SelectedNode = nodeIn;
                 if (tvECAD.SelectedNode != null && tvECAD.SelectedNode.Parent != null)
                 {
                     tvECAD.SelectedNode.Parent.Expand();
@@ -609,7 +589,7 @@ namespace cwUDTTree
             }
             else
             {
-                foreach (TreeNode node in NodeInFMT.Nodes)
+                foreach (TreeNode node in nodeIn.Nodes)
                 {
                     RecursivelyFindSelectedNode(node);
                 }
