@@ -17,8 +17,8 @@ namespace cwUDTTree
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
             if (visibleTreeView.SelectedNode != null)
             {
-                int n = 0, gIndex = 0, insIndex = 0, extIndex = 0;
-                string elem = "";
+                int revNo = 0, gIndex = 0, insIndex = 0, extIndex = 0;
+                string nodeType = "";
                 clsRevision rev;
 
                 // Each selected item carries its own revision and element type, so one call can
@@ -26,18 +26,18 @@ namespace cwUDTTree
                 // kept in objRevisions, not the tree's nodes.
                 for (int i = 0; i < objRevisions.nSelectedItems; i++)
                 {
-                    n = objRevisions.selectedItems[i].revisionID;
-                    elem = objRevisions.selectedItems[i].nodeType;
+                    revNo = objRevisions.selectedItems[i].revisionID;
+                    nodeType = objRevisions.selectedItems[i].nodeType;
                     gIndex = objRevisions.selectedItems[i].cptID;
                     insIndex = objRevisions.selectedItems[i].instID;
                     extIndex = objRevisions.selectedItems[i].extrudeID;
 
                     // extract out revision number
-                    if (n < 2)
+                    if (revNo < 2)
                         rev = objRevisions.latest;
                     else
-                        rev = objRevisions.Revisions[n - 2];
-                    switch (elem)
+                        rev = objRevisions.Revisions[revNo - 2];
+                    switch (nodeType)
                     {
                         case "BO":
                             // filter board extrusions
@@ -260,10 +260,10 @@ namespace cwUDTTree
                     } // switch
 
                 }  // for
-                // elem still holds the type of the last item in the loop, so with a mixed
+                // nodeType still holds the type of the last item in the loop, so with a mixed
                 // selection subscribers hear about only that one type.
                 if (DataChange != null)
-                    DataChange(elem);
+                    DataChange(nodeType);
             }
             // The wait cursor is reset only if the loop finishes without throwing.
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -408,34 +408,34 @@ namespace cwUDTTree
         private void mnuAcceptChange_Click(object sender, EventArgs e)
         {
             // get tags
-            int n = 0, cptID = 0, instID = 0, extrudeID = 0;
-            string elem = "";
-            // With no selected node in the visible tree, n stays 0 and nothing is decided.
+            int rev = 0, cptID = 0, instID = 0, extrudeID = 0;
+            string nodeType = "";
+            // With no selected node in the visible tree, rev stays 0 and nothing is decided.
             if (tvECAD.Visible == true)
             {
                 if (tvECAD.SelectedNode != null)
-                    GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
+                    GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
             }
             else if ((tvECADFiltered != null) && (tvECADFiltered.SelectedNode != null))
-                GetInfoFromTag(System.Convert.ToString(this.tvECADFiltered.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
+                GetInfoFromTag(System.Convert.ToString(this.tvECADFiltered.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
 
             // accept change
-            if (n > 2)
+            if (rev > 2)
             {
                 // A revision node accepts every change in that revision at once.
-                if (elem == "RV")
+                if (nodeType == "RV")
                 {
                     if (cwOPTDEF.clsOptions.Instance.UseNewIDX3Project)
                     {
-                        objRevisions.AcceptRejectRevision(n - 2, true, true, false, true, cwOPTDEF.clsOptions.Instance.UseNewIDX3Project);
+                        objRevisions.AcceptRejectRevision(rev - 2, true, true, false, true, cwOPTDEF.clsOptions.Instance.UseNewIDX3Project);
                     }
                     else
                     {
-                        objRevisions.AcceptRejectRevision(n - 2, true, true, false, true, false);
+                        objRevisions.AcceptRejectRevision(rev - 2, true, true, false, true, false);
                     }
                 }
                 else
-                    objRevisions.AcceptRejectChange(elem, n - 2, cptID - 1, instID - 1, true, false, true, true);
+                    objRevisions.AcceptRejectChange(nodeType, rev - 2, cptID - 1, instID - 1, true, false, true, true);
             }
 
             // regenerate tree
@@ -444,33 +444,33 @@ namespace cwUDTTree
             if (DataMajorChange != null)
                 DataMajorChange();
             if (ChangeAccepted != null)
-                ChangeAccepted(n);
+                ChangeAccepted(rev);
         }
 
         private void mnuRejectChange_Click(object sender, EventArgs e)
         {
-            int n, cptID, instID, extrudeID;
-            string elem;
+            int rev, cptID, instID, extrudeID;
+            string nodeType;
 
             // get tags
-            n = 0; cptID = 0; instID = 0; extrudeID = 0; elem = "";
+            rev = 0; cptID = 0; instID = 0; extrudeID = 0; nodeType = "";
             if (tvECAD.Visible == true)
             {
                 if (tvECAD.SelectedNode != null)
-                    GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
+                    GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
             }
             else if ((tvECADFiltered != null) && (tvECADFiltered.SelectedNode != null))
-                GetInfoFromTag(System.Convert.ToString(this.tvECADFiltered.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
+                GetInfoFromTag(System.Convert.ToString(this.tvECADFiltered.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
 
             // reject change
-            if (n > 2)
+            if (rev > 2)
             {
                 // As with accept, only a revision node rejects every change in that revision; a
                 // category node rejects the changes of its own kind.
-                if (elem == "RV")   // revision level change
-                    objRevisions.AcceptRejectRevision(n - 2, false, true, false, true, false);
+                if (nodeType == "RV")   // revision level change
+                    objRevisions.AcceptRejectRevision(rev - 2, false, true, false, true, false);
                 else
-                    objRevisions.AcceptRejectChange(elem, n - 2, cptID - 1, instID - 1, false, false, true, true);
+                    objRevisions.AcceptRejectChange(nodeType, rev - 2, cptID - 1, instID - 1, false, false, true, true);
             }
 
             // regenerate tree
@@ -478,74 +478,74 @@ namespace cwUDTTree
 
             // Unlike accept, reject does not raise DataMajorChange.
             if (ChangeRejected != null)
-                ChangeRejected(n);
+                ChangeRejected(rev);
         }
 
         private void mnuUndoChange_Click(object sender, EventArgs e)
         {
-            int n = 0, cptID = 0, instID = 0, extrudeID = 0;
-            string elem = "";
+            int rev = 0, cptID = 0, instID = 0, extrudeID = 0;
+            string nodeType = "";
             if (tvECAD.Visible == true)
             {
                 if (tvECAD.SelectedNode != null)
-                    GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
+                    GetInfoFromTag(System.Convert.ToString(this.tvECAD.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
             }
             else if ((tvECADFiltered != null) && (tvECADFiltered.SelectedNode != null))
-                GetInfoFromTag(System.Convert.ToString(this.tvECADFiltered.SelectedNode.Tag), ref n, ref elem, ref cptID, ref instID, ref extrudeID);
+                GetInfoFromTag(System.Convert.ToString(this.tvECADFiltered.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
 
             // undo change
-            if (n > 2)
+            if (rev > 2)
             {
                 // The tree is refreshed and subscribers are told only when the undo reports
                 // success.
-                if (objRevisions.UndoChange(n - 2))
+                if (objRevisions.UndoChange(rev - 2))
                 {
                     RefreshTree("", false, false);
 
                     if (DataMajorChange != null)
                     DataMajorChange();
                     if (ChangeUndone != null)
-                        ChangeUndone(n);
+                        ChangeUndone(rev);
                 }
             }
         }
 
         private void mnuAnimate_Click(object sender, EventArgs e)
         {
-            // get the revision, element and id from the tag string
-            int n = 0;
-            string element = "";
+            // get the revision, nodeType and id from the tag string
+            int rev = 0;
+            string nodeType = "";
             int cptID = 0, instID = 0, extrudeID = 0;
             if (tvECAD.Visible == true)
             {
                 if (tvECAD.SelectedNode != null)
-                    GetInfoFromTag(System.Convert.ToString(tvECAD.SelectedNode.Tag), ref n, ref element, ref cptID, ref instID, ref extrudeID);
+                    GetInfoFromTag(System.Convert.ToString(tvECAD.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
             }
             else if (tvECADFiltered.SelectedNode != null)
-                GetInfoFromTag(System.Convert.ToString(tvECADFiltered.SelectedNode.Tag), ref n, ref element, ref cptID, ref instID, ref extrudeID);
+                GetInfoFromTag(System.Convert.ToString(tvECADFiltered.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
 
             // The revision is shifted by two, but the component and instance IDs are passed on
             // one-based.
-            if (Animate != null && n > 2)
-                Animate(n - 2, element, cptID, instID);
+            if (Animate != null && rev > 2)
+                Animate(rev - 2, nodeType, cptID, instID);
         }
 
         private void tvECAD_BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
-            int n = 0;
+            int rev = 0;
             string nodeType = "";
             int cptID = 0, instID = 0, extrudeID = 0;
 
             if (e.Node.Tag != null)
-                GetInfoFromTag(e.Node.Tag.ToString(), ref n, ref nodeType, ref cptID, ref instID, ref extrudeID);
+                GetInfoFromTag(e.Node.Tag.ToString(), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
             // Only three kinds of label can be edited, and only in the latest data, where the
             // edit is stored: a component instance, or a single non-plated or plated hole. Every
             // other label edit, and one on a node with no tag, is cancelled.
-            if ((nodeType == "CO") && (instID > 0) && (n < 2))
+            if ((nodeType == "CO") && (instID > 0) && (rev < 2))
                 return;
-            else if ((nodeType == "NH") && (cptID > 0) && (n < 2))
+            else if ((nodeType == "NH") && (cptID > 0) && (rev < 2))
                 return;
-            else if ((nodeType == "PH") && (cptID > 0) && (n < 2))
+            else if ((nodeType == "PH") && (cptID > 0) && (rev < 2))
                 return;
             else
                 e.CancelEdit = true;
@@ -559,9 +559,9 @@ namespace cwUDTTree
                 // e.Label is null when the edit ends with no change, and then nothing is done.
                 if (e.Label != null)
                 {
-                    int n = 0, cptID = 0, instID = 0, extrudeID = 0;
+                    int rev = 0, cptID = 0, instID = 0, extrudeID = 0;
                     string nodeType = "";
-                    GetInfoFromTag(System.Convert.ToString(e.Node.Tag), ref n, ref nodeType, ref cptID, ref instID, ref extrudeID);
+                    GetInfoFromTag(System.Convert.ToString(e.Node.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
 
                     // The upper-cased text is what gets stored.
                     label = e.Label.ToUpper();
@@ -585,7 +585,7 @@ namespace cwUDTTree
 
                             // call subscriber to update
                             if (NodeChanged != null)
-                                NodeChanged(n, nodeType, cptID, instID);
+                                NodeChanged(rev, nodeType, cptID, instID);
                         }
                         else if (nodeType == "NH")
                         {
@@ -915,19 +915,19 @@ namespace cwUDTTree
         // show report
         private void mnuShowReport_Click(object sender, EventArgs e)
         {
-            int n = 0;
-            string element = "";
+            int rev = 0;
+            string nodeType = "";
             int cptID = 0, instID = 0, extrudeID = 0;
             if (tvECAD.Visible)
             {
                 if (tvECAD.SelectedNode != null)
-                    GetInfoFromTag(System.Convert.ToString(tvECAD.SelectedNode.Tag), ref n, ref element, ref cptID, ref instID, ref extrudeID);
+                    GetInfoFromTag(System.Convert.ToString(tvECAD.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
             }
             else if ((tvECADFiltered != null) && (tvECADFiltered.SelectedNode != null))
-                GetInfoFromTag(System.Convert.ToString(tvECADFiltered.SelectedNode.Tag), ref n, ref element, ref cptID, ref instID, ref extrudeID);
+                GetInfoFromTag(System.Convert.ToString(tvECADFiltered.SelectedNode.Tag), ref rev, ref nodeType, ref cptID, ref instID, ref extrudeID);
 
-            // n stays 0 when no node is selected.
-            ShowReport(n);
+            // rev stays 0 when no node is selected.
+            ShowReport(rev);
         }
 #endregion
 
